@@ -1,0 +1,134 @@
+using VellaTro.MarkinBox.Sketchbook.Fields.HorizontalText;
+using VellaTro.MarkinBox.Sketchbook.Parameters;
+
+namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
+{
+    public class HorizontalTextCollisionProductor
+    {
+        public static ICollision Create(Constant target)
+        {
+            var p = target.Parameter;
+            var cf = new CollisionFactory();
+            cf.Transform.Translate(p.X, p.Y);
+            cf.Transform.Rotate(-p.Angle);
+
+            float x, y;
+            switch (p.BasePoint)
+            {
+                case BasePointIndex.LeftBottom:
+                    x = 0;
+                    y = -p.BoxHeight;
+                    break;
+                case BasePointIndex.LeftMiddle:
+                    x = 0;
+                    y = -p.BoxHeight / 2f;
+                    break;
+                case BasePointIndex.LeftTop:
+                    x = 0;
+                    y = 0;
+                    break;
+
+                case BasePointIndex.CenterBottom:
+                    x = -p.BoxWidth / 2f;
+                    y = -p.BoxHeight;
+                    break;
+                case BasePointIndex.CenterMiddle:
+                    x = -p.BoxWidth / 2f;
+                    y = -p.BoxHeight / 2f;
+                    break;
+                case BasePointIndex.CenterTop:
+                    x = -p.BoxWidth / 2f;
+                    y = 0;
+                    break;
+
+                case BasePointIndex.RightBottom:
+                    x = -p.BoxWidth;
+                    y = -p.BoxHeight;
+                    break;
+                case BasePointIndex.RightMiddle:
+                    x = -p.BoxWidth;
+                    y = -p.BoxHeight / 2f;
+                    break;
+                case BasePointIndex.RightTop:
+                    x = -p.BoxWidth;
+                    y = 0;
+                    break;
+                default:
+                    x = 0;
+                    y = -p.BoxHeight;
+                    break;
+            }
+
+            cf.Transform.Translate(x, y);
+
+            var p0 = new Homogeneous2D(0, 0);
+            var p1 = new Homogeneous2D(p.BoxWidth, 0);
+            var p2 = new Homogeneous2D(p.BoxWidth, p.BoxHeight);
+            var p3 = new Homogeneous2D(0, p.BoxHeight);
+            return cf.NewConvexRectangle(p0, p1, p2, p3);
+        }
+
+        public static ICollision CreatePrecision(Constant target)
+        {
+            var p = target.Parameter;
+            var cf = new CollisionFactory();
+            cf.Transform.Translate(p.X, p.Y);
+            cf.Transform.Rotate(-p.Angle);
+
+            float x, y;
+            switch (p.BasePoint)
+            {
+                case BasePointIndex.LeftBottom:
+                    x = 0;
+                    y = -p.BoxHeight;
+                    break;
+                case BasePointIndex.LeftMiddle:
+                    x = 0;
+                    y = -p.BoxHeight / 2f;
+                    break;
+                case BasePointIndex.LeftTop:
+                    x = 0;
+                    y = 0;
+                    break;
+
+                case BasePointIndex.CenterBottom:
+                    x = -p.BoxWidth / 2f;
+                    y = -p.BoxHeight;
+                    break;
+                case BasePointIndex.CenterMiddle:
+                    x = -p.BoxWidth / 2f;
+                    y = -p.BoxHeight / 2f;
+                    break;
+                case BasePointIndex.CenterTop:
+                    x = -p.BoxWidth / 2f;
+                    y = 0;
+                    break;
+
+                case BasePointIndex.RightBottom:
+                    x = -p.BoxWidth;
+                    y = -p.BoxHeight;
+                    break;
+                case BasePointIndex.RightMiddle:
+                    x = -p.BoxWidth;
+                    y = -p.BoxHeight / 2f;
+                    break;
+                case BasePointIndex.RightTop:
+                    x = -p.BoxWidth;
+                    y = 0;
+                    break;
+                default:
+                    x = 0;
+                    y = -p.BoxHeight;
+                    break;
+            }
+
+            cf.Transform.Translate(x, y);
+
+            var p0 = new Homogeneous2D(0, 0);
+            var p1 = new Homogeneous2D(p.BoxWidth, 0);
+            var p2 = new Homogeneous2D(p.BoxWidth, p.BoxHeight);
+            var p3 = new Homogeneous2D(0, p.BoxHeight);
+            return cf.NewConvexRectangle(p0, p1, p2, p3);
+        }
+    }
+}
