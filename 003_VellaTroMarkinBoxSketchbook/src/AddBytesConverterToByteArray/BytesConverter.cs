@@ -67,9 +67,9 @@ namespace VellaTro.MarkinBox.Sketchbook.AddBytesConverterToByteArray
 
             // Stops early, without throwing, once four bytes no longer fit after the current
             // start.
-            for (int i = 0; i < size && startIndex + i + 3 < bytes.Length; i++)
+            for (int i = 0; i < size && startIndex + i * 4 + 3 < bytes.Length; i++)
             {
-                list.Add(bytes.ToFloat32(startIndex + i));
+                list.Add(bytes.ToFloat32(startIndex + i * 4));
             }
             return list;
         }

@@ -1,4 +1,4 @@
-using VellaTro.MarkinBox.Sketchbook.Fields.Ellipse;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Ellipse;
 using VellaTro.MarkinBox.Sketchbook.Parameters;
 
 namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil

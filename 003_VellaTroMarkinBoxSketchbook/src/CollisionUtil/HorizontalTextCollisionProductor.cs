@@ -1,4 +1,4 @@
-using VellaTro.MarkinBox.Sketchbook.Fields.HorizontalText;
+using static VellaTro.MarkinBox.Sketchbook.Fields.HorizontalText;
 using VellaTro.MarkinBox.Sketchbook.Parameters;
 
 namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
@@ -9,8 +9,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
         {
             var p = target.Parameter;
             var cf = new CollisionFactory();
-            cf.Transform.Translate(p.X, p.Y);
-            cf.Transform.Rotate(-p.Angle);
+            cf.Transform.Translate((double)p.X, (double)p.Y);
+            cf.Transform.Rotate(-(double)p.Angle);
 
             float x, y;
             switch (p.BasePoint)
@@ -72,8 +72,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
         {
             var p = target.Parameter;
             var cf = new CollisionFactory();
-            cf.Transform.Translate(p.X, p.Y);
-            cf.Transform.Rotate(-p.Angle);
+            cf.Transform.Translate((double)p.X, (double)p.Y);
+            cf.Transform.Rotate(-(double)p.Angle);
 
             float x, y;
             switch (p.BasePoint)

@@ -1,4 +1,4 @@
-using VellaTro.MarkinBox.Sketchbook.Fields.InnerArcText;
+using static VellaTro.MarkinBox.Sketchbook.Fields.InnerArcText;
 using VellaTro.MarkinBox.Sketchbook.Parameters;
 using VellaTro.MarkinBox.Sketchbook.UnitConverter;
 
@@ -16,8 +16,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             var p = target.Parameter;
 
             var cf = new CollisionFactory();
-            cf.Transform.Translate(p.X, p.Y);
-            cf.Transform.Rotate(-p.Angle);
+            cf.Transform.Translate((double)p.X, (double)p.Y);
+            cf.Transform.Rotate(-(double)p.Angle);
 
             Homogeneous2D baseCenter = new Homogeneous2D(0, p.DistanceBetweenBasePointAndCircleCenter);
             var inner = p.InnerRadius;
@@ -47,7 +47,7 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
                     break;
             }
 
-            var spannAngle = p.OuterTextLength / p.OuterRadius;
+            double spannAngle = p.OuterTextLength / p.OuterRadius;
             spannAngle = Radians.ToDegrees(spannAngle);
             spannAngle += startAngle;
 

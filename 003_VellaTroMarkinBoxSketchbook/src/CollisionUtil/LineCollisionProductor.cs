@@ -1,4 +1,4 @@
-using VellaTro.MarkinBox.Sketchbook.Fields.Line;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Line;
 using VellaTro.MarkinBox.Sketchbook.Parameters;
 
 namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
@@ -10,9 +10,9 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             var p = target.Parameter;
             if (p.IsBezierCurve)
             {
-                var p0 = new Position2D(p.X, p.Y);
-                var p1 = new Position2D(p.CenterX, p.CenterY);
-                var p2 = new Position2D(p.EndX, p.EndY);
+                var p0 = new Position2D((double)p.X, (double)p.Y);
+                var p1 = new Position2D((double)p.CenterX, (double)p.CenterY);
+                var p2 = new Position2D((double)p.EndX, (double)p.EndY);
 
                 var curve = CreateBezier(p0, p1, p2);
 
@@ -30,8 +30,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             }
             else /*2次ベジェ曲線で直線を作る*/
             {
-                var p0 = new Position2D(p.X, p.Y);
-                var p1 = new Position2D(p.EndX, p.EndY);
+                var p0 = new Position2D((double)p.X, (double)p.Y);
+                var p1 = new Position2D((double)p.EndX, (double)p.EndY);
                 var p2 = (p0 + p1) / 2;
 
                 var curve = CreateBezier(p0, p2, p1);
@@ -55,9 +55,9 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             var p = target.Parameter;
             if (p.IsBezierCurve)
             {
-                var p0 = new Position2D(p.X, p.Y);
-                var p1 = new Position2D(p.CenterX, p.CenterY);
-                var p2 = new Position2D(p.EndX, p.EndY);
+                var p0 = new Position2D((double)p.X, (double)p.Y);
+                var p1 = new Position2D((double)p.CenterX, (double)p.CenterY);
+                var p2 = new Position2D((double)p.EndX, (double)p.EndY);
 
                 var curve = CreateBezier(p0, p1, p2);
 
@@ -68,8 +68,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             }
             else /*2次ベジェ曲線で直線を作る*/
             {
-                var p0 = new Position2D(p.X, p.Y);
-                var p1 = new Position2D(p.EndX, p.EndY);
+                var p0 = new Position2D((double)p.X, (double)p.Y);
+                var p1 = new Position2D((double)p.EndX, (double)p.EndY);
                 var p2 = (p0 + p1) / 2;
 
                 var curve = CreateBezier(p0, p2, p1);
@@ -89,7 +89,7 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
 
         static ICollision CreateLine(LineParameter p)
         {
-            return new LineStrip(new Position2D(p.X, p.Y), new Position2D(p.EndX, p.EndY));
+            return new LineStrip(new Position2D((double)p.X, (double)p.Y), new Position2D((double)p.EndX, (double)p.EndY));
         }
 
         static ICollision CreatePoint(Position2D point)

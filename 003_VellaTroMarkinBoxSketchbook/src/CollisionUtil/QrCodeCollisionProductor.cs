@@ -1,4 +1,4 @@
-using VellaTro.MarkinBox.Sketchbook.Fields.QrCode;
+using static VellaTro.MarkinBox.Sketchbook.Fields.QrCode;
 using VellaTro.MarkinBox.Sketchbook.Parameters;
 
 namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
@@ -15,8 +15,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             var p = target.Parameter;
             var cf = new CollisionFactory();
             var m = cf.Transform;
-            m.Translate(p.X, p.Y);
-            m.Rotate(-p.Angle);
+            m.Translate((double)p.X, (double)p.Y);
+            m.Rotate(-(double)p.Angle);
 
             var p4 = CreateRectangle(p);
             return cf.NewConvexRectangle(p4[0], p4[1], p4[2], p4[3]);
@@ -26,8 +26,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
         {
             double rectLeft, rectBottom;
 
-            var rectWidth = p.Height;
-            var rectHeight = p.Height;
+            var rectWidth = (double)p.Height;
+            var rectHeight = (double)p.Height;
 
             switch (p.BasePoint)
             {

@@ -1,4 +1,4 @@
-using VellaTro.MarkinBox.Sketchbook.Fields.Rectangle;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Rectangle;
 using VellaTro.MarkinBox.Sketchbook.Parameters;
 
 namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
@@ -21,8 +21,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             var p = target.Parameter;
             var cf = new CollisionFactory();
             var m = cf.Transform;
-            m.Translate(p.X, p.Y);
-            m.Rotate(-p.Angle);
+            m.Translate((double)p.X, (double)p.Y);
+            m.Rotate(-(double)p.Angle);
 
             var p4 = CreateRectangle(p);
             return cf.NewConvexRectangle(p4[0], p4[1], p4[2], p4[3]);
@@ -32,8 +32,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
         {
             double rectLeft, rectBottom;
 
-            var rectWidth = p.Width;
-            var rectHeight = p.Height;
+            var rectWidth = (double)p.Width;
+            var rectHeight = (double)p.Height;
 
             switch (p.BasePoint)
             {

@@ -1,4 +1,4 @@
-using VellaTro.MarkinBox.Sketchbook.Fields.Triangle;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Triangle;
 using VellaTro.MarkinBox.Sketchbook.Parameters;
 
 namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
@@ -15,8 +15,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             var p = target.Parameter;
             var cf = new CollisionFactory();
             var m = cf.Transform;
-            m.Translate(p.X, p.Y);
-            m.Rotate(-p.Angle);
+            m.Translate((double)p.X, (double)p.Y);
+            m.Rotate(-(double)p.Angle);
 
             var p3 = CreateTriangle(p);
             return cf.NewTriangle(p3[0], p3[1], p3[2]);
@@ -26,9 +26,9 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
         {
             double triLeft, triBottom;
 
-            var triWidth = p.Width;
-            var triHeight = p.Height;
-            var triHornSlide = p.HornX;
+            var triWidth = (double)p.Width;
+            var triHeight = (double)p.Height;
+            var triHornSlide = (double)p.HornX;
 
             switch (p.BasePoint)
             {

@@ -1,17 +1,17 @@
 using VellaTro.MarkinBox.Sketchbook.Fields;
-using VellaTro.MarkinBox.Sketchbook.Fields.Bypass;
-using VellaTro.MarkinBox.Sketchbook.Fields.Circle;
-using VellaTro.MarkinBox.Sketchbook.Fields.DataMatrix;
-using VellaTro.MarkinBox.Sketchbook.Fields.Ellipse;
-using VellaTro.MarkinBox.Sketchbook.Fields.HorizontalText;
-using VellaTro.MarkinBox.Sketchbook.Fields.InnerArcText;
-using VellaTro.MarkinBox.Sketchbook.Fields.Line;
-using VellaTro.MarkinBox.Sketchbook.Fields.OuterArcText;
-using VellaTro.MarkinBox.Sketchbook.Fields.QrCode;
-using VellaTro.MarkinBox.Sketchbook.Fields.Rectangle;
-using VellaTro.MarkinBox.Sketchbook.Fields.Triangle;
-using VellaTro.MarkinBox.Sketchbook.Fields.XVerticalText;
-using VellaTro.MarkinBox.Sketchbook.Fields.YVerticalText;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Bypass;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Circle;
+using static VellaTro.MarkinBox.Sketchbook.Fields.DataMatrix;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Ellipse;
+using static VellaTro.MarkinBox.Sketchbook.Fields.HorizontalText;
+using static VellaTro.MarkinBox.Sketchbook.Fields.InnerArcText;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Line;
+using static VellaTro.MarkinBox.Sketchbook.Fields.OuterArcText;
+using static VellaTro.MarkinBox.Sketchbook.Fields.QrCode;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Rectangle;
+using static VellaTro.MarkinBox.Sketchbook.Fields.Triangle;
+using static VellaTro.MarkinBox.Sketchbook.Fields.XVerticalText;
+using static VellaTro.MarkinBox.Sketchbook.Fields.YVerticalText;
 
 namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
 {

@@ -99,62 +99,77 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 		public override Int16 Power
 		{
 			get { return constantPower; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Int16 Speed
 		{
 			get { return constantSpeed; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Boolean Jogging
 		{
 			get { return constantJogging; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Boolean Reverse
 		{
 			get { return constantReverse; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Boolean Pause
 		{
 			get { return constantPause; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Byte BasePoint
 		{
 			get { return constantBasePoint; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Boolean Mirrored
 		{
 			get { return constantMirrored; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Decimal X
 		{
 			get { return constantX; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Decimal Y
 		{
 			get { return constantY; }
+			set { throw new NotSupportedException(); }
 		}
 		public override String Text
 		{
 			get { return constantText; }
+			set { throw new NotSupportedException(); }
 		}
 		public override FontMode Font
 		{
 			get { return constantFont; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Decimal Pitch
 		{
 			get { return constantPitch; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Decimal Height
 		{
 			get { return constantHeight; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Decimal Aspect
 		{
 			get { return constantAspect; }
+			set { throw new NotSupportedException(); }
 		}
 		public override Decimal Angle
 		{
 			get { return constantAngle; }
+			set { throw new NotSupportedException(); }
 		}
 		/// <summary>
 		/// An existing HorizontalTextParameter is returned as the same reference with no copy,
@@ -223,62 +238,77 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 		public abstract Int16 Power
 		{
 			get;
+			set;
 		}
 		public abstract Int16 Speed
 		{
 			get;
+			set;
 		}
 		public abstract Boolean Jogging
 		{
 			get;
+			set;
 		}
 		public abstract Boolean Reverse
 		{
 			get;
+			set;
 		}
 		public abstract Boolean Pause
 		{
 			get;
+			set;
 		}
 		public abstract Byte BasePoint
 		{
 			get;
+			set;
 		}
 		public abstract Boolean Mirrored
 		{
 			get;
+			set;
 		}
 		public abstract Decimal X
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Y
 		{
 			get;
+			set;
 		}
 		public abstract String Text
 		{
 			get;
+			set;
 		}
 		public abstract FontMode Font
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Pitch
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Height
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Aspect
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Angle
 		{
 			get;
+			set;
 		}
 		public abstract MBData ToSerializable();
 		public RectangleArea Bounds

@@ -12,66 +12,82 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 		public abstract Int16 Power
 		{
 			get;
+			set;
 		}
 		public abstract Int16 Speed
 		{
 			get;
+			set;
 		}
 		public abstract Boolean Jogging
 		{
 			get;
+			set;
 		}
 		public abstract Boolean Reverse
 		{
 			get;
+			set;
 		}
 		public abstract Boolean Pause
 		{
 			get;
+			set;
 		}
 		public abstract Byte BasePoint
 		{
 			get;
+			set;
 		}
 		public abstract Boolean Mirrored
 		{
 			get;
+			set;
 		}
 		public abstract Decimal X
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Y
 		{
 			get;
+			set;
 		}
 		public abstract String Text
 		{
 			get;
+			set;
 		}
 		public abstract FontMode Font
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Pitch
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Height
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Aspect
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Radius
 		{
 			get;
+			set;
 		}
 		public abstract Decimal Angle
 		{
 			get;
+			set;
 		}
 		public abstract MBData ToSerializable();
 		public RectangleArea Bounds

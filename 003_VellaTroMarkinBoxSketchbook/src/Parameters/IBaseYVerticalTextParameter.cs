@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using System.Linq;
 using VellaTro.MarkinBox.Sketchbook;
 using VellaTro.MarkinBox.Sketchbook.Fields;
-using VellaTro.MarkinBox.Sketchbook.Parameters.Builders;
 using VellaTro.MarkinBox.Sketchbook.Validators;
 
 namespace VellaTro.MarkinBox.Sketchbook.Parameters

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using MathNet.Numerics.LinearAlgebra.Double;
-using VellaTro.MarkinBox.Sketchbook.Common;
 using VellaTro.MarkinBox.Sketchbook.Properties;
 using VellaTro.MarkinBox.Sketchbook.Properties.Stores;
 using VellaTro.MarkinBox.Sketchbook.Validators;

@@ -1,7 +1,5 @@
 using System;
 
-using CSharpMonad.Maybe;
-
 using VellaTro.MarkinBox.Sketchbook.Properties;
 using VellaTro.MarkinBox.Sketchbook.Properties.Stores;
 using VellaTro.MarkinBox.Sketchbook.Validators;

@@ -43,9 +43,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             SpeedStore = new SpeedStore(MarkingValidator.ValidateSpeed, () => this.Speed, value => this.Speed = value);
 
             variableJogging = Jogging;
-            // Jogging is checked by the statically imported Validate rather than by the marking
-            // validator.
-            JoggingStore = new JoggingStore(Validate, () => this.Jogging, value => this.Jogging = value);
+            // Jogging is checked by EmptyValidator rather than by the marking validator.
+            JoggingStore = new JoggingStore(EmptyValidator.Validate, () => this.Jogging, value => this.Jogging = value);
 
             variableReverse = Reverse;
             ReverseStore = new ReverseStore(MarkingValidator.ValidateReverse, () => this.Reverse, value => this.Reverse = value);

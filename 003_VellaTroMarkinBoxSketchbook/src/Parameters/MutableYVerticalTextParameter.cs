@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using VellaTro.MarkinBox.Sketchbook.Common;
 using VellaTro.MarkinBox.Sketchbook.Properties;
 using VellaTro.MarkinBox.Sketchbook.Properties.Stores;
 using VellaTro.MarkinBox.Sketchbook.Validators;

@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using System.Linq;
 using VellaTro.MarkinBox.Sketchbook;
 using VellaTro.MarkinBox.Sketchbook.Fields;
-using VellaTro.MarkinBox.Sketchbook.Parameters.Builders;
 using VellaTro.MarkinBox.Sketchbook.Validators;
 
 namespace VellaTro.MarkinBox.Sketchbook.Parameters
@@ -290,6 +289,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             data.Type = (byte)Fields.XVerticalText.Type;
             data.Text = Text;
             data.PrmFl = Font.ToPrmFl();
+            data.Power = Power;
             data.Speed = Speed;
             wrapped.Pause = Pause;
             data.BasePoint = BasePoint;

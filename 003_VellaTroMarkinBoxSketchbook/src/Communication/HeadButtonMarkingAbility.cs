@@ -1,0 +1,8 @@
+namespace VellaTro.MarkinBox.Sketchbook.Communication
+{
+    public enum HeadButtonMarkingAbility
+    {
+        Disable = 0,
+        Enable = 1,
+    }
+}

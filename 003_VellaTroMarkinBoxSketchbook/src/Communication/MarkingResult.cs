@@ -1,0 +1,8 @@
+namespace VellaTro.MarkinBox.Sketchbook.Communication
+{
+    public enum MarkingResult
+    {
+        OK = 0,
+        NG = 1,
+    }
+}

@@ -1,0 +1,8 @@
+namespace VellaTro.MarkinBox.Sketchbook.Communication
+{
+    public enum MarkingStatus
+    {
+        NotMarking = 0,
+        Marking = 1,
+    }
+}
