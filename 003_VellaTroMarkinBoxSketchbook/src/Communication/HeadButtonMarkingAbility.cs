@@ -2,7 +2,6 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
 {
     public enum HeadButtonMarkingAbility
     {
-        Disable = 0,
         Enable = 1,
     }
 }

@@ -7,7 +7,6 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
     {
         int Timeout { get; }
         int NumOfRetry { get; }
-        bool NeedsResponse { get; }
         byte[] ToBytes();
     }
 }

@@ -4,44 +4,41 @@ using static VellaTro.MarkinBox.Sketchbook.MBMemories;
 namespace VellaTro.MarkinBox.Sketchbook.Communication
 {
     /// <summary>
-    /// Keeps the machine's file names and file maps (number of fields of each file). Index 255
-    /// is the permanent-marking file.
+    /// Keeps the machine's file maps (number of fields of each file) and saves them with its file
+    /// names. Index 255 is the permanent-marking file.
     /// </summary>
     public class RemoteFileManager
     {
-        public const int PermanentMarkingFileIndex = 255;
+        const int PermanentMarkingFileIndex = 255;
 
         static RemoteFileManager _Instance = new RemoteFileManager();
         public static RemoteFileManager Instance { get { return _Instance; } }
 
         public bool DidLoadFileInfos { get; private set; }
-        public string[] FileNames { get; private set; } = new string[Sizes.NumOfFiles];
-        public short[] FileMaps { get; private set; } = new short[Sizes.NumOfFiles];
+        readonly short[] fileMaps = new short[Sizes.NumOfFiles];
 
         /// <summary>
         /// Has the machine load names and maps from its SD card (once after power-up), then reads
-        /// them.
+        /// the maps.
         /// </summary>
         public async Task<bool> LoadFileInfos()
         {
             await CommandExecuter.LoadFileNameAndMapOnSdCard();
-            var names = await CommandExecuter.ReadRemoteFileNames();
             var maps = await CommandExecuter.ReadRemoteFileMaps();
             var permanent = await CommandExecuter.ReadRemoteFileMap(PermanentMarkingFileIndex);
-            if (!names.IsOk || !maps.IsOk || !permanent.IsOk)
+            if (!maps.IsOk || !permanent.IsOk)
             {
                 return false;
             }
-            names.Value.CopyTo(FileNames);
-            maps.Value.CopyTo(FileMaps);
-            FileMaps[PermanentMarkingFileIndex] = permanent.Value;
+            maps.Value.CopyTo(fileMaps);
+            fileMaps[PermanentMarkingFileIndex] = permanent.Value;
             DidLoadFileInfos = true;
             return true;
         }
 
         public async Task<bool> SetFileMap(int fileIndex, int numOfField)
         {
-            FileMaps[fileIndex] = (short)numOfField;
+            fileMaps[fileIndex] = (short)numOfField;
             return (await CommandExecuter.SetRemoteFileMap(fileIndex, (short)numOfField)).IsOk;
         }
 
@@ -65,7 +62,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                     && (await CommandExecuter.LoadValueFromSdCard()).IsOk;
                 for (var i = first; ok && i < first + inBlock && i < Sizes.NumOfFiles; i++)
                 {
-                    ok = (await CommandExecuter.SetNumOfFieldToSdCardDataExchangeArea(i, FileMaps[i])).IsOk;
+                    ok = (await CommandExecuter.SetNumOfFieldToSdCardDataExchangeArea(i, fileMaps[i])).IsOk;
                 }
                 if (!ok || !(await CommandExecuter.SaveValueToSdCard()).IsOk)
                 {

@@ -37,19 +37,9 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
     public abstract class FieldTextNode
     {
         /// <summary>
-        /// The text as written.
-        /// </summary>
-        public string Source { get; }
-
-        /// <summary>
         /// How many characters the element prints.
         /// </summary>
         public abstract int Width { get; }
-
-        protected FieldTextNode(string source)
-        {
-            Source = source;
-        }
     }
 
     /// <summary>
@@ -57,10 +47,6 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
     /// </summary>
     public sealed class CharacterFieldTextNode : FieldTextNode
     {
-        public CharacterFieldTextNode(string source) : base(source)
-        {
-        }
-
         public override int Width => 1;
     }
 
@@ -71,7 +57,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
     {
         private readonly int width;
 
-        public SerialFieldTextNode(string source) : base(source)
+        public SerialFieldTextNode(string source)
         {
             int dash = source.LastIndexOf('-');
             width = dash - "@S[".Length;
@@ -97,15 +83,6 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
     /// </summary>
     public sealed class CalendarFieldTextNode : FieldTextNode
     {
-        public CalendarFieldTextNode(string source) : base(source)
-        {
-        }
-
-        /// <summary>
-        /// Y year, M month, D day or S shift.
-        /// </summary>
-        public char Kind => Source[3];
-
         public override int Width => 1;
     }
 
@@ -114,10 +91,6 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
     /// </summary>
     public sealed class LogoFieldTextNode : FieldTextNode
     {
-        public LogoFieldTextNode(string source) : base(source)
-        {
-        }
-
         public override int Width => 1;
     }
 }

@@ -47,11 +47,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
                 }
                 else if (match.Groups["calendar"].Success)
                 {
-                    elements.Add(new CalendarFieldTextNode(match.Value));
+                    elements.Add(new CalendarFieldTextNode());
                 }
                 else
                 {
-                    elements.Add(new LogoFieldTextNode(match.Value));
+                    elements.Add(new LogoFieldTextNode());
                 }
                 position = match.Index + match.Length;
             }
@@ -66,9 +66,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         {
             for (int i = start; i < end; i++)
             {
-                int length = i + 1 < end && char.IsSurrogatePair(text[i], text[i + 1]) ? 2 : 1;
-                elements.Add(new CharacterFieldTextNode(text.Substring(i, length)));
-                i += length - 1;
+                elements.Add(new CharacterFieldTextNode());
+                if (i + 1 < end && char.IsSurrogatePair(text[i], text[i + 1]))
+                {
+                    i++;
+                }
             }
         }
     }

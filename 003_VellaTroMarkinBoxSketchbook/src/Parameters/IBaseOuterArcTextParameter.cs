@@ -110,6 +110,9 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         {
             var startRad = -Degrees.ToRadians((double)Angle);
             var phaseRad = InnerTextLength / InnerRadius;
+            // As in the collision, the base point's column places the arc: a left one (0 to 2)
+            // starts it at the base point, a centre one centres it there, a right one ends it there.
+            if (BasePoint < 9) startRad -= phaseRad * (BasePoint / 3) / 2;
             // A span over one full turn covers the whole circle, so the full-circle box is used.
             var range = Math.Abs(phaseRad) <= 2 * Math.PI
                 ? PieceOfTorusBoundingBox(startRad, phaseRad)

@@ -1,10 +1,7 @@
-using System.Linq;
-
 namespace VellaTro.MarkinBox.Sketchbook.Tables
 {
     /// <summary>
-    /// The machine models by model number, and the one in use. The first row is the default: it
-    /// is in use until Set picks another, and Set falls back to it for a number not in the table.
+    /// The machine models, by model number, and the one in use: the first row, the default.
     /// </summary>
     public static class MachineModelNoManager
     {
@@ -12,11 +9,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Tables
         {
             readonly IntSize2D latticeSize;
 
-            public short No { get; }
-
-            internal MachineModel(short no, int latticeWidth, int latticeHeight)
+            internal MachineModel(int latticeWidth, int latticeHeight)
             {
-                this.No = no;
                 this.latticeSize = new IntSize2D(latticeWidth, latticeHeight);
             }
 
@@ -28,15 +22,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Tables
 
         static readonly MachineModel[] Models =
         {
-            new MachineModel(0, 100, 100),
-            new MachineModel(1, 160, 100),
-            new MachineModel(2, 200, 200),
+            new MachineModel(100, 100),
+            new MachineModel(160, 100),
+            new MachineModel(200, 200),
         };
 
-        static MachineModel current = Models[0];
-
-        public static MachineModel Get() => current;
-
-        public static void Set(short no) => current = Models.FirstOrDefault(model => model.No == no) ?? Models[0];
+        public static MachineModel Get() => Models[0];
     }
 }

@@ -4,80 +4,77 @@ namespace VellaTro.MarkinBox.Sketchbook.Validators
 
     /// <summary>
     /// Checks the marking settings every kind of field has: power, speed, reverse and pause. The
-    /// rules are the same for every kind; the factories only name the parameter checked.
+    /// rules are the same for every kind and read nothing of the parameter the factories are given.
     /// </summary>
     public class MarkingValidator
     {
-        private IParameter Parameter { get; }
-
-        private MarkingValidator(IParameter param)
+        private MarkingValidator()
         {
-            this.Parameter = param;
         }
 
         public static MarkingValidator CreateOfHorizontalText(IBaseHorizontalTextParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfYVerticalText(IBaseYVerticalTextParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfXVerticalText(IBaseXVerticalTextParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfInnerArcText(IBaseInnerArcTextParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfOuterArcText(IBaseOuterArcTextParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfQrCode(IBaseQrCodeParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfDataMatrix(IBaseDataMatrixParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfRectangle(IBaseRectangleParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfTriangle(IBaseTriangleParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfCircle(IBaseCircleParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfLine(IBaseLineParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfBypass(IBaseBypassParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         public static MarkingValidator CreateOfEllipse(IBaseEllipseParameter param)
         {
-            return new MarkingValidator(param);
+            return new MarkingValidator();
         }
 
         /// <summary>

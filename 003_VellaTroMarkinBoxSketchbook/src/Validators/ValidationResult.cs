@@ -44,21 +44,17 @@ namespace VellaTro.MarkinBox.Sketchbook.Validators
             return new Builder();
         }
 
-        /// <summary>
-        /// Each error as category/error:message, one a line.
-        /// </summary>
-        public override string ToString()
-        {
-            return string.Join("\n", this.errors.Select(e => e.Category + "/" + e.Error + ":" + e.Message));
-        }
-
         public sealed class Builder
         {
             private readonly List<Entry> errors = new List<Entry>();
 
-            public void PutError(ValidationCategory category, ValidationError error, string message = null)
+            /// <summary>
+            /// Files the error under the category. The message is the wording for people; nothing
+            /// reads it back, so it is not kept.
+            /// </summary>
+            public void PutError(ValidationCategory category, ValidationError error, string message)
             {
-                this.errors.Add(new Entry(category, error, message));
+                this.errors.Add(new Entry(category, error));
             }
 
             public ValidationResult Create()
@@ -71,13 +67,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Validators
         {
             public readonly ValidationCategory Category;
             public readonly ValidationError Error;
-            public readonly string Message;
 
-            public Entry(ValidationCategory category, ValidationError error, string message)
+            public Entry(ValidationCategory category, ValidationError error)
             {
                 this.Category = category;
                 this.Error = error;
-                this.Message = message;
             }
         }
     }

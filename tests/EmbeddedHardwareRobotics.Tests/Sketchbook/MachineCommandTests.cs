@@ -1,5 +1,3 @@
-// Draft (Area C, issue 7). The test project needs references to 003 and stubs/MarkinBoxMachine.
-// Every test here shares the CommunicationClientManager singleton, so they run in one collection.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -15,12 +13,14 @@ using Machine = MarkinBoxMachine.MarkinBoxMachine;
 
 namespace EmbeddedHardwareRobotics.Tests
 {
-    [Collection("MarkinBoxMachine")]
-    public class MarkinBoxCommunicationTests
+    /// <summary>
+    /// Each test connects a fresh stand-in machine to the one CommunicationClientManager.
+    /// </summary>
+    public class MachineCommandTests
     {
         readonly Machine machine = new Machine();
 
-        public MarkinBoxCommunicationTests()
+        public MachineCommandTests()
         {
             CommunicationClientManager.Instance.Connect(machine);
         }
@@ -35,64 +35,46 @@ namespace EmbeddedHardwareRobotics.Tests
 
         static List<MBData> TwoFields() => new List<MBData> { Text("AB", 10), Text("CD", 20) };
 
+        static IEnumerable<string> Texts(IEnumerable<MBData> fields) => fields.Select(f => f.Text);
+
         [Fact]
-        public void FrameHasEnvelopeLengthBodyEndAndChecksum()
+        public void FrameIsEnvelopeNumberLengthBodyEndAndChecksumNumbered1To254Then0()
         {
             var bytes = new WritingCommandBuilder(Addresses.Alert, (byte)1).ToBytes();
-            var frameNo = bytes[5];
-            Assert.Equal(new byte[] { 0x16, 0x16, 0x16, 0x02, 0xFF, frameNo, 0x00, 0x0A, (byte)'W', (byte)'D', 0, 0, 0, 2, 0, 1, 0, 1, 0x03 }, bytes.Take(19));
-            Assert.Equal((byte)bytes.Skip(3).Take(16).Sum(b => b), bytes[19]);
+            var sum = (byte)bytes.Skip(3).Take(16).Sum(b => b);
+            Assert.Equal(new byte[] { 0x16, 0x16, 0x16, 0x02, 0xFF, bytes[5], 0, 10, (byte)'W', (byte)'D', 0, 0, 0, 2, 0, 1, 0, 1, 0x03, sum }, bytes);
+            var numbers = new FrameNumberManager();
+            var run = Enumerable.Range(0, 256).Select(i => (int)numbers.GetNumber());
+            Assert.Equal(Enumerable.Range(1, 254).Concat(new[] { 0, 1 }), run);
         }
 
         [Fact]
-        public void FrameNumbersRunFrom1To254ThenWrapTo0()
+        public async Task DirectMarkingMarksExactlyTheFieldsInTestModeAndRefusesAnEmptyList()
         {
-            var manager = new FrameNumberManager();
-            var numbers = Enumerable.Range(0, 256).Select(i => manager.GetNumber()).ToList();
-            Assert.Equal(1, numbers[0]);
-            Assert.Equal(254, numbers[253]);
-            Assert.Equal(0, numbers[254]);
-            Assert.Equal(1, numbers[255]);
-        }
-
-        [Fact]
-        public async Task DirectMarkingMarksExactlyTheFieldsInTestMode()
-        {
+            Assert.False(await CommandExecuter.SetUpMarking(new List<MBData>(), true));
+            Assert.Equal(0, machine.FramesReceived);
             var fields = TwoFields();
             Assert.True(await CommandExecuter.SetUpMarking(fields, true));
             Assert.True(await CommandExecuter.StartMarking(paused => { }));
             var marked = Assert.Single(machine.Markings);
-            Assert.Equal(fields.Select(f => f.Text), marked.Select(f => f.Text));
-            Assert.All(marked, f => { Assert.Equal(100, f.Power); Assert.Equal(50, f.Speed); });
-        }
-
-        [Fact]
-        public async Task EmptyMarkingIsRefusedWithoutTalkingToTheMachine()
-        {
-            Assert.False(await CommandExecuter.SetUpMarking(new List<MBData>(), false));
-            Assert.Equal(0, machine.FramesReceived);
+            Assert.Equal(Texts(fields), Texts(marked));
+            Assert.All(marked, f => Assert.Equal(new short[] { 100, 50 }, new[] { f.Power, f.Speed }));
         }
 
         [Theory]
-        [InlineData(true, false)]
-        [InlineData(false, true)]
-        public async Task AlertOrStopDuringMarkingGivesFalse(bool alert, bool stop)
+        [InlineData("alert", false)]
+        [InlineData("stop", false)]
+        [InlineData("pause", true)]
+        public async Task AlertOrStopDuringMarkingGivesFalseAndPauseCallsBackWithTrue(string happening, bool marked)
         {
-            machine.AlertToRaise = (short)(alert ? 3 : 0);
-            machine.StopMarking = stop;
-            await CommandExecuter.SetUpMarking(TwoFields(), false);
-            Assert.False(await CommandExecuter.StartMarking(paused => { }));
-            Assert.Empty(machine.Markings);
-        }
-
-        [Fact]
-        public async Task PauseCallsTheCallbackWithTrue()
-        {
-            machine.PauseMarking = true;
+            machine.AlertToRaise = (short)(happening == "alert" ? 3 : 0);
+            machine.StopMarking = happening == "stop";
+            machine.PauseMarking = happening == "pause";
             await CommandExecuter.SetUpMarking(TwoFields(), false);
             var calls = new List<bool>();
-            Assert.True(await CommandExecuter.StartMarking(paused => { calls.Add(paused); machine.Resume(); }));
-            Assert.Equal(new[] { true }, calls);
+            Assert.Equal(marked, await CommandExecuter.StartMarking(paused => { calls.Add(paused); machine.Resume(); }));
+            Assert.Equal(marked ? 1 : 0, machine.Markings.Count);
+            Assert.Equal(marked ? new[] { true } : new bool[0], calls);
         }
 
         [Fact]
@@ -106,13 +88,11 @@ namespace EmbeddedHardwareRobotics.Tests
         }
 
         [Fact]
-        public async Task CurrentFileReadsBackAsTheSameFields()
+        public async Task CurrentFileOpensAsTheFieldsLastSent()
         {
-            var fields = TwoFields();
-            await CommandExecuter.SetUpMarking(fields, false);
-            var read = await CommandExecuter.ReadCurrentFile();
-            Assert.Equal(new[] { "AB", "CD" }, read.Select(d => HorizontalText.Constant.Create(d).Parameter.Text));
-            Assert.Equal(new[] { 10m, 20m }, read.Select(d => HorizontalText.Constant.Create(d).Parameter.X));
+            await CommandExecuter.SetUpMarking(TwoFields(), false);
+            var read = (await CommandExecuter.ReadCurrentFile()).Select(d => HorizontalText.Constant.Create(d).Parameter);
+            Assert.Equal(new[] { ("AB", 10m), ("CD", 20m) }, read.Select(p => (p.Text, p.X)));
         }
 
         [Fact]
@@ -121,38 +101,31 @@ namespace EmbeddedHardwareRobotics.Tests
             var neighbour = new List<MBData> { Text("N", 1) };
             await CommandExecuter.SaveFileToSdCard(4, neighbour);
             await CommandExecuter.SaveFileMapToSdCard(4, 1);
-            var fields = Enumerable.Range(0, 4).Select(i => Text("F" + i, i)).ToList();
+            // Three fields take two 512-byte blocks.
+            var fields = new List<MBData> { Text("F0", 0), Text("F1", 1), Text("F2", 2) };
             await CommandExecuter.SaveFileToSdCard(3, fields);
             await CommandExecuter.SaveFileMapToSdCard(3, fields.Count);
             machine.PowerCycle();
             await CommandExecuter.LoadFileNameAndMapOnSdCard();
             await CommandExecuter.LoadFileFromSdCard(3);
-            Assert.Equal(fields.Select(f => f.Text), (await CommandExecuter.ReadCurrentFile()).Select(f => f.Text));
+            Assert.Equal(Texts(fields), Texts(await CommandExecuter.ReadCurrentFile()));
             await CommandExecuter.LoadFileFromSdCard(4);
-            Assert.Equal(new[] { "N" }, (await CommandExecuter.ReadCurrentFile()).Select(f => f.Text));
+            Assert.Equal(new[] { "N" }, Texts(await CommandExecuter.ReadCurrentFile()));
         }
 
         [Fact]
-        public async Task PermanentMarkingIsFile256AndSurvivesPowerCycle()
+        public async Task PermanentMarkingIsFile256KeptAcrossPowerCycleThenClearedAndSet()
         {
             Assert.True(await CommandExecuter.SetupPermanentMarking(TwoFields()));
             machine.PowerCycle();
             Assert.Equal(256, (await CommandExecuter.ReadPermanentMarkingFileNo()).Value);
             await CommandExecuter.LoadFileNameAndMapOnSdCard();
             await CommandExecuter.LoadFileFromSdCard(255);
-            Assert.Equal(new[] { "AB", "CD" }, (await CommandExecuter.ReadCurrentFile()).Select(f => f.Text));
+            Assert.Equal(new[] { "AB", "CD" }, Texts(await CommandExecuter.ReadCurrentFile()));
             Assert.True(await CommandExecuter.ClearPermanentMarking());
             Assert.Equal(0, (await CommandExecuter.ReadPermanentMarkingFileNo()).Value);
             Assert.True(await CommandExecuter.SavePermanentMarkingFileNo(7));
             Assert.Equal(7, (await CommandExecuter.ReadPermanentMarkingFileNo()).Value);
-        }
-
-        [Fact]
-        public async Task ClearPermanentMarkingGivesFalseWhenDisconnected()
-        {
-            CommunicationClientManager.Instance.Disconnect();
-            Assert.False(await CommandExecuter.ClearPermanentMarking());
-            Assert.Equal(0, machine.FramesReceived);
         }
 
         [Fact]
@@ -164,16 +137,16 @@ namespace EmbeddedHardwareRobotics.Tests
         }
 
         [Fact]
-        public async Task SerialSettingsCountersAndCalendarReadBack()
+        public async Task SerialSettingsCountersAndCalendarReadBackAsSet()
         {
-            var settings = Enumerable.Range(0, 4).Select(i => new MBSerialData { Format = (short)i, MaxValue = 99999 + i, MinValue = 1, RepeatingCount = 2, ClearingTimeHH = 23, ClearingTimeMM = 59 }).ToList();
+            var settings = Enumerable.Range(0, 4).Select(i => new MBSerialData { Format = (short)i, MaxValue = 99999 + i, MinValue = 1, ClearingTimeHH = 23, ClearingTimeMM = (byte)(50 + i) }).ToList();
             await CommandExecuter.SetSerialSettings(new MBSerialSettingsDataBinarizer(settings));
             await CommandExecuter.SetSerialSettingsFileNo(5);
             await CommandExecuter.SaveSerialSettingsOfFileToSdCard();
             await CommandExecuter.SetSerialSettings(new MBSerialSettingsDataBinarizer(new List<MBSerialData>()));
             await CommandExecuter.LoadSerialSettingsOfFileFromSdCard();
             var read = (await CommandExecuter.ReadSerialSettings()).Value;
-            Assert.Equal(settings.Select(s => (s.Format, s.MaxValue, s.ClearingTimeMM)), read.Select(s => (s.Format, s.MaxValue, s.ClearingTimeMM)));
+            Assert.Equal(settings.Select(s => (s.Format, s.MaxValue, s.MinValue, s.ClearingTimeHH, s.ClearingTimeMM)), read.Select(s => (s.Format, s.MaxValue, s.MinValue, s.ClearingTimeHH, s.ClearingTimeMM)));
 
             await CommandExecuter.SetSerialCounters(new MBSerialCountersDataBinarizer(new[] { new MBSerialCounterData { SerialNo = 1, CurrentValue = 123456 } }));
             var counter = (await CommandExecuter.ReadSerialCounters()).Value[0];
@@ -223,23 +196,28 @@ namespace EmbeddedHardwareRobotics.Tests
             bytes.SetInt32(2, 4);
             bytes.SetInt32(3, 8);
             Assert.Equal(new[] { 1f, 2f, 3f }, bytes.ToFloat32(0, 3));
+            Assert.Equal(new[] { 2f, 3f }, bytes.ToFloat32(4, 3));
             bytes.SetInt16(0x1234, 0);
             Assert.Equal(new byte[] { 0x12, 0x34 }, bytes.Take(2));
         }
 
         [Fact]
-        public async Task LongReadIsSplitIntoFramesOf256WordsInOrder()
+        public async Task LongReadGoesInFramesOf256WordsInOrder()
         {
-            var commands = new ReadingCommandBuilder(Addresses.RemoteFileNames, 600).Build(100, 0);
-            Assert.Equal(new[] { 256, 256, 88 }, commands.Select(c => (int)BigEndianBitConverter.ToInt16(c.ToBytes(), 14)));
+            var frames = new ReadingCommandBuilder(Addresses.RemoteFileNames, 600).Build(100, 0).Select(c => c.ToBytes());
+            var start = Addresses.RemoteFileNames.Address;
+            Assert.Equal(new[] { (start, 256), (start + 512, 256), (start + 1024, 88) },
+                frames.Select(f => (BigEndianBitConverter.ToInt32(f, 10), (int)BigEndianBitConverter.ToInt16(f, 14))));
+            await CommandExecuter.SetRemoteFileName(0, "FIRST");
             await CommandExecuter.SetRemoteFileName(254, "LAST");
-            Assert.Equal("LAST", (await CommandExecuter.ReadRemoteFileNames()).Value[254]);
+            var names = (await CommandExecuter.ReadRemoteFileNames()).Value;
+            Assert.Equal(("FIRST", "LAST"), (names[0], names[254]));
         }
 
         [Theory]
         [InlineData(true, false)]
         [InlineData(false, true)]
-        public async Task BadChecksumOrNgReplyIsNotOk(bool badChecksum, bool ng)
+        public async Task ReplyWithBadChecksumOrNgStatusIsNotOk(bool badChecksum, bool ng)
         {
             machine.BadChecksum = badChecksum;
             machine.NgStatus = ng;
@@ -254,6 +232,15 @@ namespace EmbeddedHardwareRobotics.Tests
             var reply = await CommandTaskManager.Instance.StartCommand(new WritingCommandBuilder(Addresses.Alert, (byte)1).Build(false, 20, 2));
             Assert.False(WritingResponseExtracter.IsOk(reply));
             Assert.Equal(3, machine.FramesReceived);
+        }
+
+        [Fact]
+        public async Task DisconnectedStateSendsNothingAndClearPermanentMarkingGivesFalse()
+        {
+            CommunicationClientManager.Instance.Disconnect();
+            Assert.False(await CommandExecuter.ClearPermanentMarking());
+            Assert.False((await CommandExecuter.SetMachineModelNo(1)).IsOk);
+            Assert.Equal(0, machine.FramesReceived);
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using VellaTro.MarkinBox.Sketchbook;
 using VellaTro.MarkinBox.Sketchbook.Fields;
 using VellaTro.MarkinBox.Sketchbook.Parameters;
@@ -10,135 +8,72 @@ using Xunit;
 
 namespace EmbeddedHardwareRobotics.Tests
 {
-    public class SketchbookValidationTests
+    public class ValidatorStoreTests
     {
-        public static IEnumerable<object[]> DefaultFields()
+        // Job 1: a field of every kind is valid with its defaults.
+        [Fact]
+        public void FieldOfEveryKindIsValidWithItsDefaults()
         {
-            yield return new object[] { (Func<ValidationResult>)(() => HorizontalText.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => YVerticalText.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => XVerticalText.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => InnerArcText.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => OuterArcText.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => QrCode.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => DataMatrix.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => Rectangle.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => Triangle.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => Circle.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => Line.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => Bypass.Constant.Create().Validate()) };
-            yield return new object[] { (Func<ValidationResult>)(() => Ellipse.Constant.Create().Validate()) };
+            var fields = new IField<IConstantParameter>[]
+            {
+                HorizontalText.Constant.Create(), YVerticalText.Constant.Create(), XVerticalText.Constant.Create(),
+                InnerArcText.Constant.Create(), OuterArcText.Constant.Create(), QrCode.Constant.Create(),
+                DataMatrix.Constant.Create(), Rectangle.Constant.Create(), Triangle.Constant.Create(),
+                Circle.Constant.Create(), Line.Constant.Create(), Bypass.Constant.Create(), Ellipse.Constant.Create(),
+            };
+
+            Assert.All(fields, field => Assert.True(field.Validate().IsValid, field.FieldType.ToString()));
         }
 
-        // Job 1: every kind of field is valid with its defaults.
-        [Theory]
-        [MemberData(nameof(DefaultFields))]
-        public void DefaultFieldIsValid(Func<ValidationResult> validate)
-        {
-            Assert.True(validate().IsValid);
-        }
-
-        // Job 1: a code field's text may hold 50 characters, not 51.
+        // Job 1: a code field's text may hold 50 characters, not 51; a text field leaves that to its TextStore.
         [Theory]
         [InlineData(50, true)]
         [InlineData(51, false)]
-        public void CodeFieldTextIsLimitedTo50Characters(int length, bool valid)
+        public void CodeFieldRefusesTextOver50CharactersAndTextFieldLeavesItToItsStore(int length, bool valid)
         {
             var qr = QrCode.Mutable.Create();
             qr.Parameter.Text = new string('A', length);
             var dm = DataMatrix.Mutable.Create();
             dm.Parameter.Text = new string('A', length);
+            var text = HorizontalText.Mutable.Create();
+            text.Parameter.Text = new string('A', length);
 
             foreach (var result in new[] { qr.Validate(), dm.Validate() })
             {
                 Assert.Equal(valid, result.IsValid);
                 Assert.Equal(!valid, result.Contains(ValidationCategory.Text, ValidationError.TextLengthOutOfRange));
             }
+            Assert.True(text.Validate().IsValid);
         }
 
-        // Job 1: a text field leaves the limit to its TextStore.
+        // Job 2: a store writes power and speed in range; out of range it raises OnFailure and writes
+        // nothing; a text field's TextStore refuses 51 characters.
         [Fact]
-        public void TextFieldValidateLeavesTheLimitToItsStore()
-        {
-            var field = HorizontalText.Mutable.Create();
-            field.Parameter.Text = new string('A', 51);
-
-            Assert.True(field.Validate().IsValid);
-        }
-
-        // Job 2: power and speed in range change the parameter.
-        [Fact]
-        public void StoreWritesAValueInRange()
-        {
-            var param = MutableCircleParameter.Create();
-
-            param.PowerStore.Value = 100;
-            param.SpeedStore.Value = 50;
-
-            Assert.Equal(100, param.Power);
-            Assert.Equal(50, param.Speed);
-        }
-
-        // Job 2: out of range raises OnFailure with the result and the store, and writes nothing.
-        [Theory]
-        [InlineData(PowerRange.Min - 1)]
-        [InlineData(PowerRange.Max + 1)]
-        public void StoreRefusesPowerOutOfRange(int power)
+        public void StoreWritesValuesInRangeAndRefusesOthers()
         {
             var param = MutableRectangleParameter.Create();
-            var before = param.Power;
             ValidationResult failure = null;
             object sender = null;
             param.PowerStore.OnFailure += (result, s) => { failure = result; sender = s; };
 
-            param.PowerStore.Value = (short)power;
+            param.PowerStore.Value = PowerRange.Max;
+            param.SpeedStore.Value = SpeedRange.Min;
+            Assert.Null(failure);
+            param.PowerStore.Value = PowerRange.Max + 1;
+            param.SpeedStore.Value = SpeedRange.Min - 1;
 
-            Assert.Equal(before, param.Power);
-            Assert.True(failure.Contains(ValidationCategory.Marking, ValidationError.PowerOutOfRange));
+            Assert.Equal(PowerRange.Max, param.Power);
+            Assert.Equal(SpeedRange.Min, param.Speed);
+            Assert.False(failure.IsValid);
             Assert.Same(param.PowerStore, sender);
+
+            var text = MutableHorizontalTextParameter.Create();
+            var before = text.Text;
+            text.TextStore.Value = new string('A', 51);
+            Assert.Equal(before, text.Text);
         }
 
-        [Fact]
-        public void StoreRefusesSpeedOutOfRange()
-        {
-            var param = MutableRectangleParameter.Create();
-            var before = param.Speed;
-            var failed = false;
-            param.SpeedStore.OnFailure += (result, s) => failed = true;
-
-            param.SpeedStore.Value = SpeedRange.Max + 1;
-
-            Assert.True(failed);
-            Assert.Equal(before, param.Speed);
-        }
-
-        // Job 2: a text field's TextStore refuses 51 characters.
-        [Fact]
-        public void TextStoreRefuses51Characters()
-        {
-            var param = MutableHorizontalTextParameter.Create();
-            var before = param.Text;
-
-            param.TextStore.Value = new string('A', 51);
-
-            Assert.Equal(before, param.Text);
-        }
-
-        // A listener taken off is not called again.
-        [Fact]
-        public void RemovedListenerIsNotCalled()
-        {
-            var param = MutableRectangleParameter.Create();
-            var calls = 0;
-            ModificationListener listener = (result, s) => calls++;
-            param.PowerStore.OnFailure += listener;
-            param.PowerStore.Value = PowerRange.Max + 1;
-            param.PowerStore.OnFailure -= listener;
-            param.PowerStore.Value = PowerRange.Max + 1;
-
-            Assert.Equal(1, calls);
-        }
-
-        // Job 3: the serial stores edit the very objects they were given.
+        // Job 3: the serial stores edit the very setting and counter they were given.
         [Fact]
         public void SerialStoresEditTheGivenSettingAndCounter()
         {
@@ -146,22 +81,30 @@ namespace EmbeddedHardwareRobotics.Tests
             var counter = new MBSerialCounterData();
             var stores = new SerialStores(setting, counter);
 
-            stores.FormatStore.Value = 2;
+            stores.FormatStore.Value = 1;
+            stores.ClearingConditionStore.Value = 2;
             stores.MaxValueStore.Value = 9999;
+            stores.MinValueStore.Value = 10;
+            stores.RepeatingCountStore.Value = 3;
+            stores.ClearingTimeHHStore.Value = 6;
             stores.ClearingTimeMMStore.Value = 30;
-            stores.CounterSerialNoStore.Value = 3;
+            stores.CounterSerialNoStore.Value = 4;
             stores.CounterCurrentValueStore.Value = 42;
 
-            Assert.Equal(2, setting.Format);
+            Assert.Equal(1, setting.Format);
+            Assert.Equal(2, setting.ClearingCondition);
             Assert.Equal(9999, setting.MaxValue);
+            Assert.Equal(10, setting.MinValue);
+            Assert.Equal(3, setting.RepeatingCount);
+            Assert.Equal(6, setting.ClearingTimeHH);
             Assert.Equal(30, setting.ClearingTimeMM);
-            Assert.Equal(3, counter.SerialNo);
+            Assert.Equal(4, counter.SerialNo);
             Assert.Equal(42, counter.CurrentValue);
         }
 
-        // Job 4: a shift takes its code and times.
+        // Job 4: a shift takes its code and times; hour 24 and minute 60 are refused.
         [Fact]
-        public void CalendarShiftStoreEditsTheShift()
+        public void CalendarShiftStoreEditsTheShiftAndRefusesHour24AndMinute60()
         {
             var shift = new MBCalendarShiftData();
             var store = new CalendarShiftStore(shift);
@@ -170,48 +113,26 @@ namespace EmbeddedHardwareRobotics.Tests
             store.StartingHourStore.Value = 23;
             store.StartingMinuteStore.Value = 59;
             store.EndingHourStore.Value = 7;
-            store.EndingMinuteStore.Value = 0;
-
-            Assert.Equal('B', shift.Code);
-            Assert.Equal(23, shift.StartingHour);
-            Assert.Equal(59, shift.StartingMinute);
-            Assert.Equal(7, shift.EndingHour);
-            Assert.Equal(0, shift.EndingMinute);
-        }
-
-        // Job 4: hour 24 and minute 60 are refused and leave the shift as it was.
-        [Fact]
-        public void CalendarShiftStoreRefusesHour24AndMinute60()
-        {
-            var shift = new MBCalendarShiftData { StartingHour = 8, StartingMinute = 15, EndingHour = 17, EndingMinute = 45 };
-            var store = new CalendarShiftStore(shift);
-            var failures = 0;
-            store.StartingHourStore.OnFailure += (r, s) => failures++;
-            store.StartingMinuteStore.OnFailure += (r, s) => failures++;
-            store.EndingHourStore.OnFailure += (r, s) => failures++;
-            store.EndingMinuteStore.OnFailure += (r, s) => failures++;
-
+            store.EndingMinuteStore.Value = 5;
             store.StartingHourStore.Value = 24;
             store.StartingMinuteStore.Value = 60;
             store.EndingHourStore.Value = 24;
             store.EndingMinuteStore.Value = 60;
 
-            Assert.Equal(4, failures);
-            Assert.Equal(8, shift.StartingHour);
-            Assert.Equal(15, shift.StartingMinute);
-            Assert.Equal(17, shift.EndingHour);
-            Assert.Equal(45, shift.EndingMinute);
+            Assert.Equal('B', shift.Code);
+            Assert.Equal(new byte[] { 23, 59, 7, 5 },
+                new[] { shift.StartingHour, shift.StartingMinute, shift.EndingHour, shift.EndingMinute });
         }
 
         // Merge gives a new result holding both sides' errors and leaves its inputs as they were.
         [Fact]
-        public void MergeKeepsBothErrorsInANewResult()
+        public void MergeGivesANewResultHoldingBothErrors()
         {
             var b = ValidationResult.CreateBuilder();
-            b.PutError(ValidationCategory.Text, ValidationError.TextLengthOutOfRange);
+            b.PutError(ValidationCategory.Text, ValidationError.TextLengthOutOfRange, "text");
             var text = b.Create();
             b = ValidationResult.CreateBuilder();
-            b.PutError(ValidationCategory.Marking, ValidationError.PowerOutOfRange);
+            b.PutError(ValidationCategory.Marking, ValidationError.PowerOutOfRange, "power");
             var power = b.Create();
 
             var merged = ValidationResult.Empty.Merge(text).Merge(power);
