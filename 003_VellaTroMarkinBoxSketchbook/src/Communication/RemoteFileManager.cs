@@ -43,12 +43,12 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
         }
 
         /// <summary>
-        /// Saves the names in the machine's memory to its SD card, and the kept maps into the SD
-        /// card's blocks of file maps.
+        /// Reads the machine's current names and maps again, then saves the names to its SD card
+        /// and the maps into the SD card's blocks of file maps.
         /// </summary>
         public async Task<bool> SaveFileNameAndFileMapToSdCard()
         {
-            if (!(await CommandExecuter.SaveFileNameToSdCard()).IsOk)
+            if (!await LoadFileInfos() || !(await CommandExecuter.SaveFileNameToSdCard()).IsOk)
             {
                 return false;
             }

@@ -114,12 +114,23 @@ namespace EmbeddedHardwareRobotics.Tests
         }
 
         [Fact]
-        public async Task PermanentMarkingIsFile256KeptAcrossPowerCycleThenClearedAndSet()
+        public async Task PermanentMarkingIsFile256KeptAcrossPowerCycleLeavesOtherFilesThenClearedAndSet()
         {
+            Assert.True(await CommandExecuter.SetupPermanentMarking(TwoFields()));
+            var fieldsA = new List<MBData> { Text("EF", 30) };
+            await CommandExecuter.SaveFileToSdCard(2, fieldsA);
+            await CommandExecuter.SaveFileMapToSdCard(2, fieldsA.Count);
+            await CommandExecuter.SetRemoteFileName(2, "BOLTS");
+            await CommandExecuter.SaveFileNameToSdCard();
+            Assert.True(await CommandExecuter.SetupPermanentMarking(TwoFields()));
+            machine.PowerCycle();
             Assert.True(await CommandExecuter.SetupPermanentMarking(TwoFields()));
             machine.PowerCycle();
             Assert.Equal(256, (await CommandExecuter.ReadPermanentMarkingFileNo()).Value);
             await CommandExecuter.LoadFileNameAndMapOnSdCard();
+            Assert.Equal("BOLTS", (await CommandExecuter.ReadRemoteFileNames()).Value[2]);
+            await CommandExecuter.LoadFileFromSdCard(2);
+            Assert.Equal(new[] { "EF" }, Texts(await CommandExecuter.ReadCurrentFile()));
             await CommandExecuter.LoadFileFromSdCard(255);
             Assert.Equal(new[] { "AB", "CD" }, Texts(await CommandExecuter.ReadCurrentFile()));
             Assert.True(await CommandExecuter.ClearPermanentMarking());
