@@ -41,18 +41,19 @@ namespace VellaTro.MarkinBox.Sketchbook.Validators
 
             var canvasSize = GetCanvasSize();
 
-            // Each result is how far the box lies past a canvas edge on that axis, and stays 0
-            // when it is inside. Example: X = -3 gives X = 3.
+            // Each result is how far to move the box on that axis to bring it back inside, and
+            // stays 0 when it is inside. Example: X = -3 gives X = 3; a right edge 5 past the
+            // canvas gives X = -5.
             double resultX = 0;
             double resultY = 0;
 
             if (rectRight > canvasSize.X)
             {
-                resultX = rectRight - canvasSize.X;
+                resultX = canvasSize.X - rectRight;
             }
             if (rectBottom > canvasSize.Y)
             {
-                resultY = rectBottom - canvasSize.Y;
+                resultY = canvasSize.Y - rectBottom;
             }
             // These checks run after the right and bottom ones. So when a box overflows both sides
             // of an axis, the left or top distance is the one returned.

@@ -86,7 +86,7 @@ namespace EmbeddedHardwareRobotics.Tests
             Assert.True(Validators.IsRectangleInCanvas(new RectangleArea(0, 0, size.X, size.Y)));
             Assert.False(Validators.IsRectangleInCanvas(new RectangleArea(size.X - 5, 0, 10, 10)));
             var movement = Validators.GetMovementRectangleIntoCanvas(new RectangleArea(size.X - 5, -2, 10, 10));
-            Assert.Equal((5m, 2m), (movement.X, movement.Y));
+            Assert.Equal((-5m, 2m), (movement.X, movement.Y));
             var inside = Validators.GetMovementRectangleIntoCanvas(new RectangleArea(1, 1, 2, 2));
             Assert.Equal((0m, 0m), (inside.X, inside.Y));
         }
