@@ -73,13 +73,13 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 			// Each store is subscribed only around its own assignment, so no listener stays
 			// attached to a store after this method returns.
 			XStore.OnFailure += listener;
-			X = newX;
+			XStore.Value = newX;
 			XStore.OnFailure -= listener;
 			
 			if(failed) { return; }
 			
 			YStore.OnFailure += listener;
-			Y = newY;
+			YStore.Value = newY;
 			YStore.OnFailure -= listener;
 			
 			// Only the values already assigned are restored: a failure on Y undoes X, and a
@@ -88,7 +88,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 			if(failed) { X = oldX; return; }
 			
 			AngleStore.OnFailure += listener;
-			Angle = newAngle;
+			AngleStore.Value = newAngle;
 			AngleStore.OnFailure -= listener;
 			
 			if(failed) { X = oldX; Y = oldY; return; }

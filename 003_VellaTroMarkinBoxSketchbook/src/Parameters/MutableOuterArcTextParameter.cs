@@ -48,12 +48,12 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             ModificationListener listener = (result, sender) => failed = true;
 
             XStore.OnFailure += listener;
-            X = newX;
+            XStore.Value = newX;
             XStore.OnFailure -= listener;
             if (failed) return;
 
             YStore.OnFailure += listener;
-            Y = newY;
+            YStore.Value = newY;
             YStore.OnFailure -= listener;
             if (failed)
             {
@@ -63,7 +63,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             }
 
             AngleStore.OnFailure += listener;
-            Angle = newAngle;
+            AngleStore.Value = newAngle;
             AngleStore.OnFailure -= listener;
             if (failed)
             {
