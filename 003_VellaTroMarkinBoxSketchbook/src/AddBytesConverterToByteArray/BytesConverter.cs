@@ -90,7 +90,7 @@ namespace VellaTro.MarkinBox.Sketchbook.AddBytesConverterToByteArray
 
         public static void SetFloat16(this byte[] bytes, float value, int startIndex)
         {
-            byte[] sendData = BitConverter.GetBytes((float)value);
+            byte[] sendData = BitConverter.GetBytes((short)value);
 
             for (int i = 0; i < 2; i++)
             {

@@ -210,6 +210,8 @@ namespace EmbeddedHardwareRobotics.Tests
             Assert.Equal(new[] { 2f, 3f }, bytes.ToFloat32(4, 3));
             bytes.SetInt16(0x1234, 0);
             Assert.Equal(new byte[] { 0x12, 0x34 }, bytes.Take(2));
+            bytes.SetFloat16(258f, 0);
+            Assert.Equal(new byte[] { 1, 2 }, bytes.Take(2));
         }
 
         [Fact]
