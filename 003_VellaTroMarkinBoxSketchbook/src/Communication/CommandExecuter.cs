@@ -79,39 +79,65 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             
         public static async Task<bool> SaveFileMapToSdCard(int fileIndex, int numOfField)
         {
-            await SetRemoteFileMap(fileIndex, (short)numOfField);
-            return true;
+            return (await SetRemoteFileMap(fileIndex, (short)numOfField)).IsOk;
         }
 
         public static async Task<bool> SaveFileToSdCard(int fileIndex, List<MBData> fields)
         {
-            await SetSdCardDataWritingInfo((Addresses.SdCard.FileBlock.StartOfFileMap(fileIndex)), Addresses.SdCardDataExchangeArea.FileMap.Address, 512);
+            if (!(await SetSdCardDataWritingInfo((Addresses.SdCard.FileBlock.StartOfFileMap(fileIndex)), Addresses.SdCardDataExchangeArea.FileMap.Address, 512)).IsOk)
+            {
+                return false;
+            }
             await Task.Delay(50);
-            await LoadValueFromSdCard();
+            if (!(await LoadValueFromSdCard()).IsOk)
+            {
+                return false;
+            }
             await Task.Delay(50);
-            await SetNumOfFieldToSdCardDataExchangeArea(fileIndex, (short)fields.Count);
+            if (!(await SetNumOfFieldToSdCardDataExchangeArea(fileIndex, (short)fields.Count)).IsOk)
+            {
+                return false;
+            }
             await Task.Delay(50);
-            await SaveValueToSdCard();
+            if (!(await SaveValueToSdCard()).IsOk)
+            {
+                return false;
+            }
             await Task.Delay(50);
 
             var bytesOfFields = fields.Count * 176;
             for (var i = 0; i < bytesOfFields; i += 512)
             {
-                await SetSdCardDataWritingInfo(Addresses.SdCard.FileBlock.StartOfFile(fileIndex) + i, Addresses.SdCardDataExchangeArea.File.Address + i, 512);
+                if (!(await SetSdCardDataWritingInfo(Addresses.SdCard.FileBlock.StartOfFile(fileIndex) + i, Addresses.SdCardDataExchangeArea.File.Address + i, 512)).IsOk)
+                {
+                    return false;
+                }
                 await Task.Delay(50);
-                await LoadValueFromSdCard();
+                if (!(await LoadValueFromSdCard()).IsOk)
+                {
+                    return false;
+                }
                 await Task.Delay(50);
             }
             for (var i = 0; i < fields.Count; i++)
             {
-                await SetFileToSdCardDataExchangeArea(i, fields[i]);
+                if (!(await SetFileToSdCardDataExchangeArea(i, fields[i])).IsOk)
+                {
+                    return false;
+                }
                 await Task.Delay(50);
             }
             for (var i = 0; i < bytesOfFields; i += 512)
             {
-                await SetSdCardDataWritingInfo(Addresses.SdCard.FileBlock.StartOfFile(fileIndex) + i, Addresses.SdCardDataExchangeArea.File.Address + i, 512);
+                if (!(await SetSdCardDataWritingInfo(Addresses.SdCard.FileBlock.StartOfFile(fileIndex) + i, Addresses.SdCardDataExchangeArea.File.Address + i, 512)).IsOk)
+                {
+                    return false;
+                }
                 await Task.Delay(50);
-                await SaveValueToSdCard();
+                if (!(await SaveValueToSdCard()).IsOk)
+                {
+                    return false;
+                }
                 await Task.Delay(50);
             }
 
@@ -498,6 +524,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                         Log.Debug("[StartingMarking - Execute] 打刻継続");
                     }
                 }
+                else
+                {
+                    Log.Debug("[StartingMarking - Execute] 失敗しました ... ReadMarkingStatus");
+                    return false;
+                }
                 await Task.Delay(50);
                 var res2 = await ReadMarkingPausingStatus();
                 if (res2.IsOk)
@@ -554,7 +585,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             {
                 var valueSent = builder.ReadOnlyDatas;
                 var res = await ReadCommandSurvival(builder);
-                if (!Living(valueSent, res.Value))
+                if (res.IsOk && !Living(valueSent, res.Value))
                 {
                     break;
                 }

@@ -78,6 +78,16 @@ namespace EmbeddedHardwareRobotics.Tests
         }
 
         [Fact]
+        public async Task MarkingGivesFalseOnceTheMachineIsLost()
+        {
+            machine.PauseMarking = true;
+            await CommandExecuter.SetUpMarking(TwoFields(), false);
+            var marking = CommandExecuter.StartMarking(paused => CommunicationClientManager.Instance.Disconnect());
+            Assert.Same(marking, await Task.WhenAny(marking, Task.Delay(10000)));
+            Assert.False(await marking);
+        }
+
+        [Fact]
         public async Task MBModeSetupLeavesFileModeHeadButtonAndTheFields()
         {
             var fields = TwoFields();
@@ -236,6 +246,8 @@ namespace EmbeddedHardwareRobotics.Tests
             machine.NgStatus = ng;
             Assert.False((await CommandExecuter.ReadMachineModelNo()).IsOk);
             Assert.False((await CommandExecuter.SetMachineModelNo(1)).IsOk);
+            Assert.False(await CommandExecuter.SaveFileToSdCard(0, TwoFields()));
+            Assert.False(await CommandExecuter.SaveFileMapToSdCard(0, 2));
         }
 
         [Fact]
