@@ -60,11 +60,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             var b = new List<byte> { 0x02, 0xFF, FrameNo };
             b.AddRange(BigEndianBitConverter.GetBytes((short)body.Count));
             b.AddRange(body);
-            b.Add((byte)0x03);
+            b.Add(0x03);
 
-            byte checkSam = 0x00;
-            foreach (byte i in b) checkSam += i;
-            return checkSam;
+            byte checkSum = 0x00;
+            foreach (byte i in b) checkSum += i;
+            return checkSum;
         }
     }
 }

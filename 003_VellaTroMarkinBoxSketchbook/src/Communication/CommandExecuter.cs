@@ -18,13 +18,13 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             await SetRemoteMarkingFileNo((short)(fileIndex + 1));
             await Task.Delay(50);
             var numOfField = 0;
-            var s = await ReadRemoteFileMap(fileIndex);
-            if (s.IsOk)
+            var fileMap = await ReadRemoteFileMap(fileIndex);
+            if (fileMap.IsOk)
             {
-                numOfField = s.Value;
+                numOfField = fileMap.Value;
             }
             await Task.Delay(50);
-            numOfField = (numOfField > 51) ? 0 : numOfField;
+            numOfField = (numOfField > Sizes.MaxNumOfField) ? 0 : numOfField;
             Log.Info("[LoadingFileFromSdCard] " + string.Format("フィールド数：{0}", numOfField.ToString()));
             for (var fieldIndex = 0; fieldIndex < numOfField; fieldIndex++)
             {
@@ -84,7 +84,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
 
         public static async Task<bool> SaveFileToSdCard(int fileIndex, List<MBData> fields)
         {
-            if (!(await SetSdCardDataWritingInfo((Addresses.SdCard.FileBlock.StartOfFileMap(fileIndex)), Addresses.SdCardDataExchangeArea.FileMap.Address, 512)).IsOk)
+            if (!(await SetSdCardDataWritingInfo(Addresses.SdCard.FileBlock.StartOfFileMap(fileIndex), Addresses.SdCardDataExchangeArea.FileMap.Address, Sizes.SdCard.FileMapBlock.Bytes)).IsOk)
             {
                 return false;
             }
@@ -105,7 +105,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             }
             await Task.Delay(50);
 
-            var bytesOfFields = fields.Count * 176;
+            var bytesOfFields = fields.Count * MBFile.Consts.NumofFieldBytes;
             for (var i = 0; i < bytesOfFields; i += 512)
             {
                 if (!(await SetSdCardDataWritingInfo(Addresses.SdCard.FileBlock.StartOfFile(fileIndex) + i, Addresses.SdCardDataExchangeArea.File.Address + i, 512)).IsOk)
@@ -146,13 +146,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
 
         public static async Task<bool> SaveMachineModelNo(short number)
         {
-            var r1 = await SetMachineModelNo(number);
-            if (!r1.IsOk)
+            if (!(await SetMachineModelNo(number)).IsOk)
             {
                 return false;
             }
-            var r2 = await SetMachineModelNoToSdCard();
-            if (!r2.IsOk)
+            if (!(await SetMachineModelNoToSdCard()).IsOk)
             {
                 return false;
             }
@@ -168,8 +166,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r1 = await SetMarkingMode(MarkingMode.Direct);
-            if (r1.IsOk)
+            if ((await SetMarkingMode(MarkingMode.Direct)).IsOk)
             {
                 Log.Debug("[StartingMarking - Execute] 成功しました ... SettingMarkingMode");
             }
@@ -179,8 +176,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r2 = await SetRemoteMarkingFileNo(999);
-            if (r2.IsOk)
+            if ((await SetRemoteMarkingFileNo(999)).IsOk)
             {
                 Log.Debug("[StartingMarking - Execute] 成功しました ... SettingRemoteMarkingFileNo");
             }
@@ -190,8 +186,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r3 = await ClearPermanentMarkingFileNo();
-            if (r3.IsOk)
+            if ((await ClearPermanentMarkingFileNo()).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... ClearPermanentMarkingFileNo");
             }
@@ -201,8 +196,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r4 = await SetPermanentMarkingFileNoToSdCard();
-            if (r4.IsOk)
+            if ((await SetPermanentMarkingFileNoToSdCard()).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... SetMBModeFileMarkingFileNoToSdCard");
             }
@@ -212,8 +206,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r5 = await SetAlert(Alert.NoAlert);
-            if (r5.IsOk)
+            if ((await SetAlert(Alert.NoAlert)).IsOk)
             {
                 Log.Debug("[StartingMarking - Execute] 成功しました ... SettingAlarm");
             }
@@ -223,8 +216,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
                         
-            var r6 = await SetMarkingPausingStatus(MarkingPausingStatus.NotPausing);
-            if (r6.IsOk)
+            if ((await SetMarkingPausingStatus(MarkingPausingStatus.NotPausing)).IsOk)
             {
                 Log.Debug("[StartingMarking - Execute] 成功しました ... SettingPausingMarkingStatus");
             }
@@ -259,8 +251,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 }
             }
 
-            var r7 = await SetNumOfFieldOfCurrentMarkingFile((short)fields.Count);
-            if (!r7.IsOk)
+            if (!(await SetNumOfFieldOfCurrentMarkingFile((short)fields.Count)).IsOk)
             {
                 Log.Debug("[StartingMarking - Execute] 失敗しました ... SettingNumOfFieldOfCurrentMarkingFile");
                 return false;
@@ -302,8 +293,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
         // 2. MBモード
         public static async Task<bool> SetupMBModeMarking(List<MBData> fields)
         {
-            var r1 = await SetMarkingMode(MarkingMode.File);
-            if (r1.IsOk)
+            if ((await SetMarkingMode(MarkingMode.File)).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... SetMarkingMode");
             }
@@ -313,8 +303,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r2 = await SetRemoteMarkingFileNo(999);
-            if (r2.IsOk)
+            if ((await SetRemoteMarkingFileNo(999)).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... SetRemoteMarkingFileNo");
             }
@@ -324,8 +313,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r3 = await SetAlert(Alert.NoAlert);
-            if (r3.IsOk)
+            if ((await SetAlert(Alert.NoAlert)).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... SetAlert");
             }
@@ -335,8 +323,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r4 = await SetMarkingPausingStatus(MarkingPausingStatus.NotPausing);
-            if (r4.IsOk)
+            if ((await SetMarkingPausingStatus(MarkingPausingStatus.NotPausing)).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... SetMarkingPausingStatus");
             }
@@ -346,8 +333,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r5 = await SetHeadButtonMarkingAbility(HeadButtonMarkingAbility.Enable);
-            if (r5.IsOk)
+            if ((await SetHeadButtonMarkingAbility(HeadButtonMarkingAbility.Enable)).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... SetHeadButtonMarkingAbility");
             }
@@ -357,8 +343,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r6 = await ClearPermanentMarkingFileNo();
-            if (r6.IsOk)
+            if ((await ClearPermanentMarkingFileNo()).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... ClearPermanentMarkingFileNo");
             }
@@ -368,8 +353,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                 return false;
             }
 
-            var r7 = await SetPermanentMarkingFileNoToSdCard();
-            if (r7.IsOk)
+            if ((await SetPermanentMarkingFileNoToSdCard()).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... SetMBModeFileMarkingFileNoToSdCard");
             }
@@ -381,8 +365,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
 
             for (var i = 0; i < fields.Count; i++)
             {
-                var r = await SetCurrentMarkingField(i, fields[i]);
-                if (r.IsOk)
+                if ((await SetCurrentMarkingField(i, fields[i])).IsOk)
                 {
                     Log.Debug("[SetupMBModeMarking] 成功しました ... SetCurrentMarkingField");
                 }
@@ -392,8 +375,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                     return false;
                 }
             }
-            var r8 = await SetNumOfFieldOfCurrentMarkingFile((short)fields.Count);
-            if (r8.IsOk)
+            if ((await SetNumOfFieldOfCurrentMarkingFile((short)fields.Count)).IsOk)
             {
                 Log.Debug("[SetupMBModeMarking] 成功しました ... SetNumOfFieldOfCurrentMarkingFile");
             }
@@ -443,12 +425,12 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
 
         public static async Task<bool> ClearPermanentMarking()
         {
-            var r1 = (await CommunicationClientManager
+            var cleared = (await CommunicationClientManager
                 .Instance
                 .GetCurrentState()
                 .ProcessCommunication(UnsafeClearPermanentMarking)
             )();
-            return r1.HasValue && r1.Value;
+            return cleared.HasValue && cleared.Value;
         }
 
         private static async Task<bool> UnsafeClearPermanentMarking()
@@ -489,8 +471,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
 
         public static async Task<bool> StartMarking(Action<bool> pauseCallback)
         {
-            var ressetToStart = await SetMarkingStatus(MarkingStatus.Marking);
-            if (ressetToStart.IsOk)
+            if ((await SetMarkingStatus(MarkingStatus.Marking)).IsOk)
             {
                 Log.Debug("[StartingMarking - Execute] 成功しました ... SettingMarkingStatus");
             }
@@ -510,11 +491,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                     return false;
                 }
                 await Task.Delay(50);
-                var res1 = await ReadMarkingStatus();
-                if (res1.IsOk)
+                var markingStatus = await ReadMarkingStatus();
+                if (markingStatus.IsOk)
                 {
-                    Log.Debug("[StartingMarking - Execute] 打刻ステータス ... " + res1.Value.ToString());
-                    if (res1.Value == (short)MarkingStatus.NotMarking)
+                    Log.Debug("[StartingMarking - Execute] 打刻ステータス ... " + markingStatus.Value.ToString());
+                    if (markingStatus.Value == (short)MarkingStatus.NotMarking)
                     {
                         Log.Debug("[StartingMarking - Execute] 打刻終了");
                         break;// 打刻が終了
@@ -530,15 +511,15 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
                     return false;
                 }
                 await Task.Delay(50);
-                var res2 = await ReadMarkingPausingStatus();
-                if (res2.IsOk)
+                var pausingStatus = await ReadMarkingPausingStatus();
+                if (pausingStatus.IsOk)
                 {
-                    if (res2.Value == (short)MarkingPausingStatus.Pausing)
+                    if (pausingStatus.Value == (short)MarkingPausingStatus.Pausing)
                     {
                         Log.Debug("[StartingMarking - Execute] ポーズ中");
                         pauseCallback(true);
                     }
-                    else if (res2.Value == (short)MarkingPausingStatus.Stopping)
+                    else if (pausingStatus.Value == (short)MarkingPausingStatus.Stopping)
                     {
                         Log.Debug("[StartingMarking - Execute] 打刻終了（停止）");
                         return false;
@@ -552,11 +533,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             }
             // 打刻結果の確認
             await Task.Delay(50);
-            var res3 = await ReadMarkingResult();
-            if (res3.IsOk)
+            var markingResult = await ReadMarkingResult();
+            if (markingResult.IsOk)
             {
-                Log.Debug("[StartingMarking - Execute] 打刻結果 ... " + res3.Value.ToString());
-                if (res3.Value != (short)MarkingResult.OK)
+                Log.Debug("[StartingMarking - Execute] 打刻結果 ... " + markingResult.Value.ToString());
+                if (markingResult.Value != (short)MarkingResult.OK)
                 {
                     return false;// 打刻結果NG
                 }
@@ -602,15 +583,15 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             return true; // タイムアウトしない限りは常にtrue
         }
 
-        private static bool Living(ReadOnlyCollection<byte> ValueSent, List<byte> res)
+        private static bool Living(ReadOnlyCollection<byte> valueSent, List<byte> res)
         {
-            if (ValueSent.Count == 0 || res.Count == 0)
+            if (valueSent.Count == 0 || res.Count == 0)
             {
                 return false;
             }
-            for (var i = 0; i < res.Count && i < ValueSent.Count; i++)
+            for (var i = 0; i < res.Count && i < valueSent.Count; i++)
             {
-                if (res[i] != ValueSent[i])
+                if (res[i] != valueSent[i])
                 {
                     return false;
                 }
@@ -642,7 +623,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             Log.Debug(Title, nameof(ReadCalendarDayReplacements));
             return new ResponseChars(await Read(new ReadingCommandBuilder(
                 Addresses.CalendarDayReplacements,
-                31
+                Sizes.NumOfCalendarDays
             ).Build(5000, 3)));
         }
 
@@ -651,7 +632,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             Log.Debug(Title, nameof(ReadCalendarMonthReplacements));
             return new ResponseChars(await Read(new ReadingCommandBuilder(
                 Addresses.CalendarMonthReplacements,
-                12
+                Sizes.NumOfCalendarMonths
             ).Build(5000, 3)));
         }
 
@@ -660,7 +641,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
             Log.Debug(Title, nameof(ReadCalendarYearReplacements));
             return new ResponseChars(await Read(new ReadingCommandBuilder(
                 Addresses.CalendarYearReplacements,
-                10
+                Sizes.NumOfCalendarYears
             ).Build(5000, 3)));
         }
 
@@ -713,8 +694,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
         {
             Log.Debug(Title, nameof(ReadFieldOfCurrentFile));
             return new ResponseMBData(await Read(new ReadingCommandBuilder(
-                Addresses.CurrentFile.Increment(indexOfField * 88),
-                88
+                Addresses.CurrentFile.Increment(indexOfField * MBFile.Consts.NumofFieldWords),
+                MBFile.Consts.NumofFieldWords
             ).Build(5000, 3)));
         }
 
@@ -901,7 +882,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
         public static async Task<ResponseRaw> SetFileMapToWorkSpace(int fileIndex, int numOfField)
         {
             Log.Debug(Title, nameof(SetFileMapToWorkSpace));
-            var command = new WritingCommandBuilder(Addresses.FileMapWorkSpace.Increment(fileIndex % 24), (byte)numOfField);
+            var command = new WritingCommandBuilder(Addresses.FileMapWorkSpace.Increment(fileIndex % Sizes.NumOfFileMapsInWorkSpace), (byte)numOfField);
             return new ResponseRaw(await Write(command.Build(false, 5000, 3)));
         }
 
@@ -1000,7 +981,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
         public static async Task<ResponseRaw> SetCurrentMarkingField(int index, MBData field)
         {
             Log.Debug(Title, nameof(SetCurrentMarkingField));
-            var command = new WritingCommandBuilder(Addresses.CurrentFile.Increment(index * 88), new MBDataBinarizer(field).GetBytes());
+            var command = new WritingCommandBuilder(Addresses.CurrentFile.Increment(index * MBFile.Consts.NumofFieldWords), new MBDataBinarizer(field).GetBytes());
             return new ResponseRaw(await Write(command.Build(false, 5000, 3)));
         }
 
@@ -1063,14 +1044,14 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
         public static async Task<ResponseRaw> SetMarkingPowerOfCurrentMarkingField(int index, short power)
         {
             Log.Debug(Title, nameof(SetMarkingPowerOfCurrentMarkingField));
-            var command = new WritingCommandBuilder(Addresses.CurrentFile.Increment(index * 88 + 72), BigEndianBitConverter.GetBytes(power));
+            var command = new WritingCommandBuilder(Addresses.CurrentFile.Increment(index * MBFile.Consts.NumofFieldWords + MBData.PowerWord), BigEndianBitConverter.GetBytes(power));
             return new ResponseRaw(await Write(command.Build(false, 5000, 3)));
         }
 
         public static async Task<ResponseRaw> SetMarkingSpeedOfCurrentMarkingField(int index, short speed)
         {
             Log.Debug(Title, nameof(SetMarkingSpeedOfCurrentMarkingField));
-            var command = new WritingCommandBuilder(Addresses.CurrentFile.Increment(index * 88 + 70), BigEndianBitConverter.GetBytes(speed));
+            var command = new WritingCommandBuilder(Addresses.CurrentFile.Increment(index * MBFile.Consts.NumofFieldWords + MBData.SpeedWord), BigEndianBitConverter.GetBytes(speed));
             return new ResponseRaw(await Write(command.Build(false, 5000, 3)));
         }
 
@@ -1131,8 +1112,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Communication
         {
             Log.Debug(Title, nameof(SetRemoteFileName));
             var command = new WritingCommandBuilder(
-                Addresses.RemoteFileNames.Increment(fileIndex * 16),
-                BigEndianBitConverter.BinarizeText(name, TextEncode.Byte1, 16)
+                Addresses.RemoteFileNames.Increment(fileIndex * Sizes.WordsOfFileName),
+                BigEndianBitConverter.BinarizeText(name, TextEncode.Byte1, Sizes.WordsOfFileName)
             );
             return new ResponseRaw(await Write(command.Build(false, 5000, 3)));
         }
