@@ -4,12 +4,7 @@ namespace VellaTro.Patmark.EmbossmentKit
     {
         public int Speed;
 
-        public static Quality InitWithSpeed(int speed)
-        {
-            Quality quality;
-            quality.Speed = speed;
-            return quality;
-        }
+        public static Quality InitWithSpeed(int speed) => new Quality() { Speed = speed };
 
     }
 }
