@@ -18,7 +18,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Validators
                 return null;
             }
 
-            return (ModificationListener)(object)System.Delegate.Remove(invocationList, exclude);
+            return (ModificationListener)System.Delegate.Remove(invocationList, exclude);
         }
     }
 }
