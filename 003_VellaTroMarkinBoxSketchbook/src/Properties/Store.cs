@@ -4,27 +4,27 @@ using VellaTro.MarkinBox.Sketchbook.Validators;
 
 namespace VellaTro.MarkinBox.Sketchbook.Properties
 {
-    public delegate Type Getter<Type>();
+    public delegate T Getter<T>();
 
-    public delegate void Setter<Type>(Type value);
+    public delegate void Setter<T>(T value);
 
     /// <summary>
-    /// Judges a proposed value of Type and reports the outcome as a ValidationResult.
+    /// Judges a proposed value of T and reports the outcome as a ValidationResult.
     /// </summary>
-    public delegate ValidationResult ValidatorDelegate<Type>(Type value);
+    public delegate ValidationResult ValidatorDelegate<T>(T value);
 
     /// <summary>
     /// One editable value: it is read through the getter, and a new value is checked by the
     /// validator before the setter writes it. The store keeps no copy of the value.
     /// </summary>
-    public class Store<Type>
+    public class Store<T>
     {
-        private readonly ValidatorDelegate<Type> validator;
-        private readonly Getter<Type> getter;
-        private readonly Setter<Type> setter;
+        private readonly ValidatorDelegate<T> validator;
+        private readonly Getter<T> getter;
+        private readonly Setter<T> setter;
         private ModificationListener onFailure;
 
-        public Store(ValidatorDelegate<Type> validator, Getter<Type> getter, Setter<Type> setter)
+        public Store(ValidatorDelegate<T> validator, Getter<T> getter, Setter<T> setter)
         {
             this.validator = validator;
             this.getter = getter;
@@ -43,7 +43,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Properties
         /// <summary>
         /// A refused value raises OnFailure and writes nothing; an accepted one goes to the setter.
         /// </summary>
-        public Type Value
+        public T Value
         {
             get { return this.getter(); }
             set

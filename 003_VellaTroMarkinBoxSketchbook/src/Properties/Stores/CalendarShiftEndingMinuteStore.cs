@@ -2,7 +2,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Properties.Stores
 {
     public class CalendarShiftEndingMinuteStore : Store<byte>
     {
-        public CalendarShiftEndingMinuteStore(ValidatorDelegate<byte> validator, Getter<byte> Getter, Setter<byte> Setter) : base(validator, Getter, Setter)
+        public CalendarShiftEndingMinuteStore(ValidatorDelegate<byte> validator, Getter<byte> getter, Setter<byte> setter) : base(validator, getter, setter)
         {
         }
     }

@@ -2,7 +2,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Properties.Stores
 {
     public class DotCountStore : Store<DotCount2D>
     {
-        public DotCountStore(ValidatorDelegate<DotCount2D> validator, Getter<DotCount2D> Getter, Setter<DotCount2D> Setter) : base(validator, Getter, Setter)
+        public DotCountStore(ValidatorDelegate<DotCount2D> validator, Getter<DotCount2D> getter, Setter<DotCount2D> setter) : base(validator, getter, setter)
         {
         }
     }

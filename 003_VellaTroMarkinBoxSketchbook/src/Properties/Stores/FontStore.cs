@@ -2,7 +2,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Properties.Stores
 {
     public class FontStore : Store<FontMode>
     {
-        public FontStore(ValidatorDelegate<FontMode> validator, Getter<FontMode> Getter, Setter<FontMode> Setter) : base(validator, Getter, Setter)
+        public FontStore(ValidatorDelegate<FontMode> validator, Getter<FontMode> getter, Setter<FontMode> setter) : base(validator, getter, setter)
         {
         }
     }

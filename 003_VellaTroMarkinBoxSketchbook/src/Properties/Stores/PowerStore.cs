@@ -2,7 +2,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Properties.Stores
 {
     public class PowerStore : Store<short>
     {
-        public PowerStore(ValidatorDelegate<short> validator, Getter<short> Getter, Setter<short> Setter) : base(validator, Getter, Setter)
+        public PowerStore(ValidatorDelegate<short> validator, Getter<short> getter, Setter<short> setter) : base(validator, getter, setter)
         {
         }
     }

@@ -2,7 +2,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Properties.Stores
 {
     public class SpeedStore : Store<short>
     {
-        public SpeedStore(ValidatorDelegate<short> validator, Getter<short> Getter, Setter<short> Setter) : base(validator, Getter, Setter)
+        public SpeedStore(ValidatorDelegate<short> validator, Getter<short> getter, Setter<short> setter) : base(validator, getter, setter)
         {
         }
     }
