@@ -25,25 +25,25 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 		/// </summary>
 		public static HorizontalTextParameter Create(MBData data)
 		{
-			short pow = data.Power;
-			short sp = data.Speed;
-			bool jog = false;
+			short power = data.Power;
+			short speed = data.Speed;
+			bool jogging = false;
 			var optionWrapper = new OptionWrapper(data.ToMutable());
-			bool rev = optionWrapper.Reverse;
-			bool pau = optionWrapper.Pause;
-			byte basePt = data.BasePoint;
-			bool mirror = optionWrapper.Mirrored;
+			bool reverse = optionWrapper.Reverse;
+			bool pause = optionWrapper.Pause;
+			byte basePoint = data.BasePoint;
+			bool mirrored = optionWrapper.Mirrored;
 			// The record stores floats. Widening them to decimal keeps the float's binary error,
 			// for example 0.1f becomes about 0.100000001.
 			decimal x = (decimal)data.X;
 			decimal y = (decimal)data.Y;
-			string t = data.Text;
+			string text = data.Text;
 			FontMode font = FontModeExt.ValueOf(data.PrmFl);
 			decimal pitch = (decimal)data.Pitch;
 			decimal height = (decimal)data.Height;
 			decimal aspect = (decimal)data.Aspect;
 			decimal angle = (decimal)data.Angle;
-			var fdata = new HorizontalTextParameter(data, pow, sp, jog, rev, pau, basePt, mirror, x, y, t, font, pitch, height, aspect, angle);
+			var fdata = new HorizontalTextParameter(data, power, speed, jogging, reverse, pause, basePoint, mirrored, x, y, text, font, pitch, height, aspect, angle);
 			// CopyOf returns the converted object as it is when it is already a
 			// HorizontalTextParameter.
 			return CopyOf(new FileHorizontalTextParameter(fdata).ToAppParameter());
