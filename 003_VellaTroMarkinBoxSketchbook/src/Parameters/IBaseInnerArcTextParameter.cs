@@ -222,17 +222,16 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 			}
 			var iR = InnerRadius;
 			var oR = OuterRadius;
-			// Inside this method X is this unit vector, not the X property.
-			var X = FamousVectors.XEntity.OfHomogeneous2D;
-			var innerLt = X.Scale(iR, iR);
-			var innerRb = X.Scale(oR, oR);
+			var unit = FamousVectors.XEntity.OfHomogeneous2D;
+			var inner = unit.Scale(iR, iR);
+			var outer = unit.Scale(oR, oR);
 			// 円弧の端の4点を処理
 			var points = new[]
 			{
-				innerLt.Rotate(Radians.ToDegrees(startRad-0.5*Math.PI)).ToCartesian(),
-				innerLt.Rotate(Radians.ToDegrees(startRad+phaseRad - 0.5 * Math.PI)).ToCartesian(),
-				innerRb.Rotate(Radians.ToDegrees(startRad-0.5*Math.PI)).ToCartesian(),
-				innerRb.Rotate(Radians.ToDegrees(startRad+phaseRad - 0.5 * Math.PI)).ToCartesian(),
+				inner.Rotate(Radians.ToDegrees(startRad-0.5*Math.PI)).ToCartesian(),
+				inner.Rotate(Radians.ToDegrees(startRad+phaseRad - 0.5 * Math.PI)).ToCartesian(),
+				outer.Rotate(Radians.ToDegrees(startRad-0.5*Math.PI)).ToCartesian(),
+				outer.Rotate(Radians.ToDegrees(startRad+phaseRad - 0.5 * Math.PI)).ToCartesian(),
 			};
 			foreach(var pt in points)
 			{
@@ -259,11 +258,11 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 		///<summary>
 		///正規化された角度を用いて、0度<phase>度の角度の間に指定された角度があるかどうか判定
 		///</summary>
-		private static Boolean Contains(double pstartRad, double phase, double targetAngleRad)
+		private static Boolean Contains(double startRad, double phase, double targetAngleRad)
 		{
 			// The angle is measured from the start in the positive direction, so a negative phase
 			// only matches a target equal to the start.
-			return NormalizeAngles(targetAngleRad-pstartRad) <= phase;
+			return NormalizeAngles(targetAngleRad-startRad) <= phase;
 		}
 		///<summary>
 		///引数でインスタンスの初期化を行います。
