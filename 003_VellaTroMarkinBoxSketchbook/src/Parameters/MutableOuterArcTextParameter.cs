@@ -21,7 +21,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         public void ApplyPivotRotation(decimal degrees)
         {
             // Same frame as the bounding box: move to the base point, then turn by -Angle. In this
-            // frame the arc centre lies at (0, radius2).
+            // frame the arc centre lies at (0, distance).
             MatrixContext context = new MatrixContext();
             context.Translate((double)X, (double)Y);
             context.Rotate(-(double)Angle);
@@ -30,16 +30,16 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             // centre. Mapping the origin through the matrix gives the new base point. For example,
             // at (0, 0) with Angle 0 and a distance of 10, a 180 degree turn moves the base point
             // to (0, 20).
-            float radius2 = DistanceBetweenBasePointAndCircleCenter;
-            context.Translate(0, radius2);
+            float distance = DistanceBetweenBasePointAndCircleCenter;
+            context.Translate(0, distance);
             context.Rotate((double)degrees);
-            context.Translate(0, -radius2);
-            Position2D afterCenter = context.CurrentMatrix * new Position2D(0, 0);
+            context.Translate(0, -distance);
+            Position2D rotatedPivotPosition = context.CurrentMatrix * new Position2D(0, 0);
             // Rotating by -Angle and then by degrees equals rotating by -(Angle - degrees), so the
             // new Angle is Angle - degrees.
             decimal oldX = X, oldY = Y,
                 oldAngle = Angle,
-                newX = (decimal)afterCenter.X, newY = (decimal)afterCenter.Y,
+                newX = (decimal)rotatedPivotPosition.X, newY = (decimal)rotatedPivotPosition.Y,
                 newAngle = Angle - degrees;
 
             bool failed = false;
