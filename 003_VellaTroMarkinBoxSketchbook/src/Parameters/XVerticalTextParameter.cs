@@ -223,7 +223,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         public static XVerticalTextParameter Create (MBData data)
         {
             // Pause and Mirrored are read through OptionWrapper, not from fields of data.
-            var wrapped = new OptionWrapper(data.ToMutable());
+            var optionWrapper = new OptionWrapper(data.ToMutable());
 
             // Jogging and Reverse are always false here, whatever the record holds. The result
             // passes through CopyOf, so it is always an XVerticalTextParameter.
@@ -233,9 +233,9 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
                 Speed: data.Speed,
                 Jogging: false,
                 Reverse: false,
-                wrapped.Pause,
+                Pause: optionWrapper.Pause,
                  BasePoint: data.BasePoint,
-                Mirrored: wrapped.Mirrored,
+                Mirrored: optionWrapper.Mirrored,
                 X: (decimal)data.X,
                  Y: (decimal)data.Y,
                  Text: data.Text,
@@ -264,7 +264,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         {
             var data = raw.ToMutable();
 
-            var wrapped = new OptionWrapper(data);
+            var optionWrapper = new OptionWrapper(data);
             var modeWrapper = new ModeWrapper(data);
 
             // The calendar and serial flags follow the current Text and are recomputed on every
@@ -291,9 +291,9 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             data.PrmFl = Font.ToPrmFl();
             data.Power = Power;
             data.Speed = Speed;
-            wrapped.Pause = Pause;
+            optionWrapper.Pause = Pause;
             data.BasePoint = BasePoint;
-            wrapped.Mirrored = Mirrored;
+            optionWrapper.Mirrored = Mirrored;
             // The conversion from decimal to float drops any precision that float cannot hold.
             data.X = (float)X;
             data.Y = (float)Y;

@@ -41,7 +41,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         public static YVerticalTextParameter Create (MBData data)
         {
             // Pause and Mirrored are read through OptionWrapper, not from fields of data.
-            var wrapped = new OptionWrapper(data.ToMutable());
+            var optionWrapper = new OptionWrapper(data.ToMutable());
 
             return new YVerticalTextParameter(
                 raw: data,
@@ -49,9 +49,9 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
                 Speed: data.Speed,
                 Jogging: false,
                 Reverse: false,
-                Pause: wrapped.Pause,
+                Pause: optionWrapper.Pause,
                 BasePoint: data.BasePoint,
-                Mirrored: wrapped.Mirrored,
+                Mirrored: optionWrapper.Mirrored,
                 X: (decimal)data.X,
                 Y: (decimal)data.Y,
                 Text: data.Text,
@@ -70,7 +70,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         {
             var data = raw.ToMutable();
 
-            var wrapped = new OptionWrapper(data);
+            var optionWrapper = new OptionWrapper(data);
             var modeWrapper = new ModeWrapper(data);
 
             // The calendar and serial flags follow the current Text and are recomputed on every
@@ -96,9 +96,9 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             data.PrmFl = Font.ToPrmFl();
             data.Power = Power;
             data.Speed = Speed;
-            wrapped.Pause = Pause;
+            optionWrapper.Pause = Pause;
             data.BasePoint = BasePoint;
-            wrapped.Mirrored = Mirrored;
+            optionWrapper.Mirrored = Mirrored;
             data.X = (float)X;
             data.Y = (float)Y;
             data.Pitch = (float)Pitch;
