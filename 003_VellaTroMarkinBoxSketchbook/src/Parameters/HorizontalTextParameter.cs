@@ -77,7 +77,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 			{
 				modeWrapper.Serial = false;
 			}
-			newRaw.Type = (byte)global::VellaTro.MarkinBox.Sketchbook.Fields.HorizontalText.Type;
+			newRaw.Type = (byte)Fields.HorizontalText.Type;
 			newRaw.Text = Text;
 			newRaw.PrmFl = FontModeExt.ToPrmFl(Font);
 			newRaw.Power = Power;
@@ -191,7 +191,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 		{
 			// The shared default object has X 0, Y 1, Pitch 3.0, Height 2.0, Aspect 60 and Text
 			// "Text". Create() hands out this one instance.
-			DefaultObject = new HorizontalTextParameter(new MBData(), global::VellaTro.MarkinBox.Sketchbook.Parameters.PowerRange.Default, global::VellaTro.MarkinBox.Sketchbook.Parameters.SpeedRange.Default, false, false, false, 0, false, Decimal.Zero, Decimal.One, "Text", default(FontMode), 3.0m, 2.0m, 60m, Decimal.Zero);
+			DefaultObject = new HorizontalTextParameter(new MBData(), PowerRange.Default, SpeedRange.Default, false, false, false, 0, false, Decimal.Zero, Decimal.One, "Text", default(FontMode), 3.0m, 2.0m, 60m, Decimal.Zero);
 		}
 		private readonly Int16 constantPower;
 		private readonly Int16 constantSpeed;

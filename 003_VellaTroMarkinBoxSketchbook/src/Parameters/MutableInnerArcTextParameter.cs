@@ -55,7 +55,6 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 			
 			decimal oldX = this.X;
 			decimal oldY = this.Y;
-			decimal oldAngle = this.Angle;
 			decimal newX = (decimal)rotatedPivotPosition.X;
 			decimal newY = (decimal)rotatedPivotPosition.Y;
 			// Angle is decreased by the same amount because the frame above uses -Angle; adding

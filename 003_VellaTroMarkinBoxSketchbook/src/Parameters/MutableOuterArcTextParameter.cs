@@ -38,7 +38,6 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             // Rotating by -Angle and then by degrees equals rotating by -(Angle - degrees), so the
             // new Angle is Angle - degrees.
             decimal oldX = X, oldY = Y,
-                oldAngle = Angle,
                 newX = (decimal)rotatedPivotPosition.X, newY = (decimal)rotatedPivotPosition.Y,
                 newAngle = Angle - degrees;
 
