@@ -27,8 +27,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Mutable ToMutable() => Mutable.Create((Parameters.IBaseHorizontalTextParameter)parameter);
-            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create((Parameters.IBaseHorizontalTextParameter)parameter);
+            public Mutable ToMutable() => Mutable.Create(parameter);
+            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create(parameter);
             public Return Accept<Return, Argument>(IFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public sealed class Mutable : HorizontalText, IMutableField<Parameters.MutableHorizontalTextParameter>
@@ -56,8 +56,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Constant ToConstant() => Constant.Create((Parameters.IBaseHorizontalTextParameter)parameter);
-            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create((Parameters.IBaseHorizontalTextParameter)parameter);
+            public Constant ToConstant() => Constant.Create(parameter);
+            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create(parameter);
             public Return Accept<Return, Argument>(IMutableFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public abstract Parameters.IBaseHorizontalTextParameter BaseParameter { get; }
@@ -108,8 +108,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Mutable ToMutable() => Mutable.Create((Parameters.IBaseInnerArcTextParameter)parameter);
-            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create((Parameters.IBaseInnerArcTextParameter)parameter);
+            public Mutable ToMutable() => Mutable.Create(parameter);
+            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create(parameter);
             public Return Accept<Return, Argument>(IFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public sealed class Mutable : InnerArcText, IMutableField<Parameters.MutableInnerArcTextParameter>
@@ -137,8 +137,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Constant ToConstant() => Constant.Create((Parameters.IBaseInnerArcTextParameter)parameter);
-            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create((Parameters.IBaseInnerArcTextParameter)parameter);
+            public Constant ToConstant() => Constant.Create(parameter);
+            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create(parameter);
             public Return Accept<Return, Argument>(IMutableFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public abstract Parameters.IBaseInnerArcTextParameter BaseParameter { get; }
@@ -196,8 +196,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Mutable ToMutable() => Mutable.Create((Parameters.IBaseLineParameter)parameter);
-            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create((Parameters.IBaseLineParameter)parameter);
+            public Mutable ToMutable() => Mutable.Create(parameter);
+            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create(parameter);
             public Return Accept<Return, Argument>(IFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public sealed class Mutable : Line, IMutableField<Parameters.MutableLineParameter>
@@ -225,8 +225,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Constant ToConstant() => Constant.Create((Parameters.IBaseLineParameter)parameter);
-            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create((Parameters.IBaseLineParameter)parameter);
+            public Constant ToConstant() => Constant.Create(parameter);
+            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create(parameter);
             public Return Accept<Return, Argument>(IMutableFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public abstract Parameters.IBaseLineParameter BaseParameter { get; }
@@ -277,8 +277,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Mutable ToMutable() => Mutable.Create((Parameters.IBaseOuterArcTextParameter)parameter);
-            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create((Parameters.IBaseOuterArcTextParameter)parameter);
+            public Mutable ToMutable() => Mutable.Create(parameter);
+            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create(parameter);
             public Return Accept<Return, Argument>(IFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public sealed class Mutable : OuterArcText, IMutableField<Parameters.MutableOuterArcTextParameter>
@@ -306,8 +306,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Constant ToConstant() => Constant.Create((Parameters.IBaseOuterArcTextParameter)parameter);
-            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create((Parameters.IBaseOuterArcTextParameter)parameter);
+            public Constant ToConstant() => Constant.Create(parameter);
+            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create(parameter);
             public Return Accept<Return, Argument>(IMutableFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public abstract Parameters.IBaseOuterArcTextParameter BaseParameter { get; }
@@ -365,8 +365,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Mutable ToMutable() => Mutable.Create((Parameters.IBaseQrCodeParameter)parameter);
-            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create((Parameters.IBaseQrCodeParameter)parameter);
+            public Mutable ToMutable() => Mutable.Create(parameter);
+            public IMutableField<Parameters.IMutableParameter> ToGenericMutable() => Mutable.Create(parameter);
             public Return Accept<Return, Argument>(IFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public sealed class Mutable : QrCode, IMutableField<Parameters.MutableQrCodeParameter>
@@ -394,8 +394,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
             {
                 this.parameter = parameter;
             }
-            public Constant ToConstant() => Constant.Create((Parameters.IBaseQrCodeParameter)parameter);
-            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create((Parameters.IBaseQrCodeParameter)parameter);
+            public Constant ToConstant() => Constant.Create(parameter);
+            public IField<Parameters.IConstantParameter> ToGenericConstant() => Constant.Create(parameter);
             public Return Accept<Return, Argument>(IMutableFieldVisitor<Return, Argument> visitor, Argument arg) => visitor.Visit(this, arg);
         }
         public abstract Parameters.IBaseQrCodeParameter BaseParameter { get; }
