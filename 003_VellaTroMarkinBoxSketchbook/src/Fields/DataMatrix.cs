@@ -76,7 +76,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Fields
 
 		#endregion
 
-		#region obsrvable mone
+		#region field type
 
 
 		static readonly ISet<FieldType> changeableTypes = ImmutableHashSet.Create<FieldType>(FieldType.QrCode);
