@@ -51,9 +51,7 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             spannAngle = Radians.ToDegrees(spannAngle);
             spannAngle += startAngle;
 
-            var circle = cf.NewArcText(baseCenter, inner, startAngle, outer, spannAngle);
-
-            return circle;
+            return cf.NewArcText(baseCenter, inner, startAngle, outer, spannAngle);
         }
     }
 }

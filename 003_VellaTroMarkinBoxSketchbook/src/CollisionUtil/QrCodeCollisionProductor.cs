@@ -73,14 +73,12 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
                     break;
             }
 
-            var result = new Homogeneous2D[]{
+            return new Homogeneous2D[]{
                 new Homogeneous2D( rectLeft , rectBottom), 
                 new Homogeneous2D( rectLeft + rectWidth , rectBottom),
                 new Homogeneous2D( rectLeft + rectWidth , rectHeight + rectBottom), 
                 new Homogeneous2D( rectLeft , rectHeight + rectBottom),
             };
-
-            return result;
         }
     }
 }

@@ -74,13 +74,11 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
                     break;
             }
 
-            var result = new Homogeneous2D[] {
+            return new Homogeneous2D[] {
                 new Homogeneous2D( triHornSlide , triBottom), 
                 new Homogeneous2D( triLeft + triWidth , triHeight + triBottom),
                 new Homogeneous2D( triLeft , triHeight + triBottom), 
             };
-
-            return result;
         }
     }
 }
