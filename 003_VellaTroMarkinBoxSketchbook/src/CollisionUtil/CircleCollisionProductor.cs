@@ -17,8 +17,7 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             var cf = new CollisionFactory();
             cf.Transform.Translate((double)p.X, (double)p.Y);
 
-            Homogeneous2D center = GetCircleCenterFromBasePoint(p);
-            return cf.NewCircle(center, (double)p.Radius);
+            return cf.NewCircle(GetCircleCenterFromBasePoint(p), (double)p.Radius);
         }
 
         static Homogeneous2D GetCircleCenterFromBasePoint(CircleParameter p)

@@ -20,8 +20,7 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             m.Translate(x, y);
             m.Rotate(-angle);
 
-            Position2D ellipseOrigin = GetEllipseOriginFromBasePoint(p);
-            m.Translate(ellipseOrigin);
+            m.Translate(GetEllipseOriginFromBasePoint(p));
             m.Scale(w, h);
             return cf.NewCircle(FamousVectors.Zero.OfHomogeneous2D, 0.5);
         }
