@@ -18,8 +18,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             m.Translate((double)p.X, (double)p.Y);
             m.Rotate(-(double)p.Angle);
 
-            var p4 = CreateRectangle(p);
-            return cf.NewConvexRectangle(p4[0], p4[1], p4[2], p4[3]);
+            var corners = CreateRectangle(p);
+            return cf.NewConvexRectangle(corners[0], corners[1], corners[2], corners[3]);
         }
 
         static Homogeneous2D[] CreateRectangle(QrCodeParameter p)

@@ -18,8 +18,8 @@ namespace VellaTro.MarkinBox.Sketchbook.CollisionUtil
             m.Translate((double)p.X, (double)p.Y);
             m.Rotate(-(double)p.Angle);
 
-            var p3 = CreateTriangle(p);
-            return cf.NewTriangle(p3[0], p3[1], p3[2]);
+            var corners = CreateTriangle(p);
+            return cf.NewTriangle(corners[0], corners[1], corners[2]);
         }
 
         static Homogeneous2D[] CreateTriangle(TriangleParameter p)
