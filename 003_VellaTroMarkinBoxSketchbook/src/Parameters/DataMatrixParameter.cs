@@ -68,9 +68,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
                 )
             );
 
-            var app_data = file_data.ToAppParameter();
-
-            return CopyOf(app_data);
+            return CopyOf(file_data.ToAppParameter());
         }
 
         /// <summary>
@@ -79,11 +77,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         /// </summary>
         public override MBData ToSerializable()
         {
-            var data = this;
-            var file_data = FileDataMatrixParameter.FromAppParameter(data);
-            var result = file_data.Unwrap.ForceToSerializable();
-
-            return result;
+            return FileDataMatrixParameter.FromAppParameter(this).Unwrap.ForceToSerializable();
         }
 
         /// <summary>

@@ -75,9 +75,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
                     Angle: (decimal)data.Angle
                 )
             );
-            var app_data = file_data.ToAppParameter();
 
-            return CopyOf(app_data);
+            return CopyOf(file_data.ToAppParameter());
         }
 
         /// <summary>
@@ -86,12 +85,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         /// </summary>
         public override MBData ToSerializable()
         {
-            var data = this;
-            
-            var file_data = FileEllipseParameter.FromAppParameter(data);
-            var result = file_data.Unwrap.ForceToSerializable();
-
-            return result;
+            return FileEllipseParameter.FromAppParameter(this).Unwrap.ForceToSerializable();
         }
 
         /// <summary>

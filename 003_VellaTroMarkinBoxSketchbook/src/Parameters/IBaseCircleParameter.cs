@@ -60,9 +60,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             // Only a translation is applied, because circle parameters carry no angle.
             context.Translate((double)X, (double)Y);
 
-            var rect = CreateRectangle();
-            var trans = rect.ApplyTransform(context);
-            return trans;
+            return CreateRectangle().ApplyTransform(context);
         }
 
         private RectangleArea CreateRectangle()
@@ -122,8 +120,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
                     break;
             }
 
-            var rect = new RectangleArea(x, y, w, h);
-            return rect;
+            return new RectangleArea(x, y, w, h);
         }
     }
 }

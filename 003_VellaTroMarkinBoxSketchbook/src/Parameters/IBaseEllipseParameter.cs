@@ -70,9 +70,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             // The box grows as the rotated corners spread out.
             context.Rotate(-(double)Angle);
 
-            var rect = CreateRectangle();
-            var trans = rect.ApplyTransform(context);
-            return trans;
+            return CreateRectangle().ApplyTransform(context);
         }
 
         private RectangleArea CreateRectangle()
@@ -129,8 +127,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
                     break;
             }
 
-            var rect = new RectangleArea(x, y, w, h);
-            return rect;
+            return new RectangleArea(x, y, w, h);
         }
     }
 }
