@@ -31,18 +31,17 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 
         public static BypassParameter Create(MBData data)
         {
-            var optionBit = new OptionWrapper(data.ToMutable());
-            bool pause = optionBit.Pause;
+            var optionWrapper = new OptionWrapper(data.ToMutable());
 
             // Only Power, Speed, Pause, X and Y are taken from data. Jogging and Reverse are
             // always false, and the raw record starts empty, so no other field of data is kept.
-            return new BypassParameter(new MBData(), data.Power, data.Speed, false, false, pause, (decimal)data.X, (decimal)data.Y);
+            return new BypassParameter(new MBData(), data.Power, data.Speed, false, false, optionWrapper.Pause, (decimal)data.X, (decimal)data.Y);
         }
 
         public override MBData ToSerializable()
         {
             var rawStructure = raw.ToMutable();
-            var wrapper = new OptionWrapper(rawStructure);
+            var optionWrapper = new OptionWrapper(rawStructure);
             var modeWrapper = new ModeWrapper(rawStructure);
 
             // Mode bits are reset to their starting state before the other fields are written.
@@ -55,7 +54,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             rawStructure.Speed = Speed;
 
             // Jogging and Reverse are not written to the record.
-            wrapper.Pause = Pause;
+            optionWrapper.Pause = Pause;
 
             // Converting decimal to float can drop digits, so X and Y may not read back exactly.
             rawStructure.X = (float)X;

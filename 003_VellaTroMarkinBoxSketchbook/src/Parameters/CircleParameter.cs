@@ -30,17 +30,14 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         {
             // Y minus Pitch is the diameter, which undoes what ForceToSerializable writes.
             // Example: Y = 10 and Pitch = 4 give 6, so the radius is 3.
-            decimal TLHeight = (decimal)(data.Y - data.Pitch);
+            decimal diameter = (decimal)(data.Y - data.Pitch);
 
-            var optionBit = new OptionWrapper(data.ToMutable());
-
-            bool pause = optionBit.Pause;
+            var optionWrapper = new OptionWrapper(data.ToMutable());
 
             // Jogging and Reverse are always false. Unlike bypass, data itself is kept as the raw
             // record, so its other fields carry over.
-            var blankParam = new CircleParameter(data, data.Power, data.Speed, false, false, pause, data.BasePoint, (decimal)data.X, (decimal)data.Y, TLHeight / 2);
             // The value passes through FileCircleParameter and back before it is returned.
-            return CircleParameter.CopyOf((new FileCircleParameter(blankParam)).ToAppParameter());
+            return CircleParameter.CopyOf(new FileCircleParameter(new CircleParameter(data, data.Power, data.Speed, false, false, optionWrapper.Pause, data.BasePoint, (decimal)data.X, (decimal)data.Y, diameter / 2)).ToAppParameter());
         }
 
         public override MBData ToSerializable()
@@ -52,10 +49,10 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 
         public MBData ForceToSerializable()
         {
-            decimal Height = Radius * 2;
+            decimal diameter = Radius * 2;
 
             var rawStructure = raw.ToMutable();
-            var wrapper = new OptionWrapper(rawStructure);
+            var optionWrapper = new OptionWrapper(rawStructure);
             // Mode bits start from the raw record, and only CircleEllipse is set below.
             var modeWrapper = new ModeWrapper(rawStructure);
 
@@ -64,15 +61,15 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
 
             // Height holds X plus the diameter, and Pitch holds Y minus it. Example: X = 5, Y = 10
             // and radius 3 give Height 11 and Pitch 4.
-            rawStructure.Height = (float)(X + Height);
-            rawStructure.Pitch = (float)(Y - Height);
+            rawStructure.Height = (float)(X + diameter);
+            rawStructure.Pitch = (float)(Y - diameter);
 
             rawStructure.Type = (byte)Fields.Circle.Type;
 
             rawStructure.Power = Power;
             rawStructure.Speed = Speed;
 
-            wrapper.Pause = Pause;
+            optionWrapper.Pause = Pause;
 
             rawStructure.BasePoint = BasePoint;
 
