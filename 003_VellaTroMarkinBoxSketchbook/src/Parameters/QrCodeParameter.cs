@@ -38,20 +38,19 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             // Only Pause and Mirrored are read from the option bits. Jogging and Reverse are
             // always false for a field built from a record.
             OptionWrapper options = new OptionWrapper(data.ToMutable());
-            MBData formRaw = data;
             short power = data.Power;
             short speed = data.Speed;
             byte basePoint = data.BasePoint;
             decimal x = (decimal)data.X;
             decimal y = (decimal)data.Y;
             string text = data.Text;
-            decimal width = (decimal)data.Pitch;
+            decimal height = (decimal)data.Pitch;
             decimal angle = (decimal)data.Angle;
             // The value passes through the file-layer parameter and back. CopyOf then turns
             // whatever ToAppParameter yields into a constant instance, reusing it when it already
             // is one.
             return CopyOf(new FileQrCodeParameter(new QrCodeParameter
-                (formRaw, power, speed, false, false, options.Pause, basePoint, options.Mirrored, x, y, text, width, angle)).ToAppParameter());
+                (data, power, speed, false, false, options.Pause, basePoint, options.Mirrored, x, y, text, height, angle)).ToAppParameter());
         }
 
         /// <summary>
@@ -74,7 +73,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
             OptionWrapper options = new OptionWrapper(target);
             ModeWrapper modes = new ModeWrapper(target);
             RootFieldTextNode text = ParseText();
-            BarcodeWrapper semantics = new BarcodeWrapper(target);
+            BarcodeWrapper barcode = new BarcodeWrapper(target);
 
             target.Type = (byte)Fields.QrCode.Type;
             target.Text = Text;
@@ -109,8 +108,8 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
                 modes.Serial = false;
             }
 
-            semantics.BarcodeType = BarcodeType.QrCode;
-            semantics.SetPrmFlBarcodeMode();
+            barcode.BarcodeType = BarcodeType.QrCode;
+            barcode.SetPrmFlBarcodeMode();
 
             return new MBData(target);
         }
