@@ -371,7 +371,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         /// </summary>
         public static XVerticalTextParameter CopyOf (IBaseXVerticalTextParameter copied)
         {
-            return (copied is XVerticalTextParameter) ? (XVerticalTextParameter)copied : new XVerticalTextParameter(copied);
+            return copied is XVerticalTextParameter result ? result : new XVerticalTextParameter(copied);
         }
 
         /// <summary>

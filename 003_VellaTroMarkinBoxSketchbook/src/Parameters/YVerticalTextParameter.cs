@@ -174,7 +174,7 @@ namespace VellaTro.MarkinBox.Sketchbook.Parameters
         /// </summary>
         public static YVerticalTextParameter CopyOf (IBaseYVerticalTextParameter copied)
         {
-            return (copied is YVerticalTextParameter) ? (YVerticalTextParameter)copied : new YVerticalTextParameter(copied);
+            return copied is YVerticalTextParameter result ? result : new YVerticalTextParameter(copied);
         }
 
         /// <summary>
